@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Threading;
+using Android.App;
+using Android.Content;
+using Android.Views;
+using Android.Widget;
+using AndroidX.Core.Content;
+using AndroidX.RecyclerView.Widget;
+using Java.IO;
+using Square.Picasso;
+using Xamarin.Essentials;
+
+namespace CysaVel
+{
+    public class AnimesAdapter : BaseAdapter<AnimePopular>
+    {
+        private readonly AnimesLoader _mySimpleItemLoader;
+        private readonly Context _context;
+        public AnimesAdapter(Context context, AnimesLoader mySimpleItemLoader)
+        {
+            this._context = context; _mySimpleItemLoader = mySimpleItemLoader;
+        }
+
+
+        public override Android.Views.View GetView(int position, Android.Views.View convertView, Android.Views.ViewGroup parent)
+        {
+            try
+            {
+                var cts = new CancellationTokenSource();
+                AnimePopular mySimpleItem = _mySimpleItemLoader.Anime[position];
+                View row = null;
+                row = convertView ?? LayoutInflater.From(_context).Inflate(Resource.Layout.items_cardview, parent, false);
+                TextView name = row.FindViewById<TextView>(Resource.Id.item_name);
+                ImageView picture = row.FindViewById<ImageView>(Resource.Id.item_picture);
+                TextView category = row.FindViewById<TextView>(Resource.Id.item_categories);
+                TextView description = row.FindViewById<TextView>(Resource.Id.item_description);
+                TextView ratingText = row.FindViewById<TextView>(Resource.Id.rating);
+                RelativeLayout imageBck = row.FindViewById<RelativeLayout>(Resource.Id.relativeLayout1);
+
+                picture.SetPadding(8, 2, 8, 2);                
+
+                name.Text = mySimpleItem.title;
+                category.Text = mySimpleItem.cats;
+                description.Text = mySimpleItem.description;
+                ratingText.Text = mySimpleItem.rating;
+
+                description.SetMaxLines(4);
+
+                String filename = System.IO.Path.Combine(FileSystem.CacheDirectory, mySimpleItem.poster.Split("/")[4]);
+                if (System.IO.File.Exists(filename))
+                {
+                    Picasso.Get()
+                    .Load(new Java.IO.File(filename))
+                    .Placeholder(Resource.Drawable.item)
+                    .Into(picture);
+                }
+                else
+                {
+                    Picasso.Get()
+                    .Load(mySimpleItem.poster)
+                    .Placeholder(Resource.Drawable.item)
+                    .Into(new PicassoTarget(picture, mySimpleItem.poster.Split("/")[4],"poster"));
+
+                }
+
+                return row;
+            }
+            catch (System.Exception e) { System.Console.WriteLine("Data adapter: " + e);return null; }
+        }
+        public override long GetItemId(int position)
+        {
+            return position;
+        }
+
+        public override int Count
+        {
+            get { return _mySimpleItemLoader.Anime.Count; }
+        }
+
+        public override AnimePopular this[int position]
+        {
+            get { return _mySimpleItemLoader.Anime[position]; }
+        }
+    }
+
+}

@@ -1,0 +1,81 @@
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.Runtime;
+using Android.Widget;
+using AndroidX.Core.Graphics;
+using Java.Interop;
+using Newtonsoft.Json;
+using Square.Picasso;
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Xamarin.Essentials;
+
+namespace CysaVel
+{
+    public class PicassoTarget : Java.Lang.Object, ITarget
+    {
+        private ImageView _target;
+        private string _url;
+        private string _type;
+
+        public PicassoTarget(ImageView target, string url, string type)
+        {
+            _target = target;
+            _url = url;
+            _type = type;
+        }
+
+        public void Disposed()
+        {
+        }
+
+        public void DisposeUnlessReferenced()
+        {
+        }
+
+        public void Finalized()
+        {
+        }
+
+        public void OnBitmapFailed(Java.Lang.Exception errorDrawable, Drawable p1)
+        {
+        }
+
+        public void OnBitmapLoaded(Bitmap bitmap, Picasso.LoadedFrom loadedFrom)
+        {
+            var width = _target.Width;
+            var height = _target.Height;
+
+            _target.SetImageBitmap(bitmap);
+
+            // Store image in local cache
+            Task.Run(async () =>
+            {
+                var resized = Bitmap.CreateScaledBitmap(bitmap, width, height, true);
+                var filePath = System.IO.Path.Combine(FileSystem.CacheDirectory, _url);
+                using var stream = new FileStream(filePath, FileMode.Create);
+
+                await resized.CompressAsync(Bitmap.CompressFormat.Jpeg, 80, stream);
+            });
+        }
+
+        public void OnPrepareLoad(Drawable placeHolderDrawable)
+        {
+            _target.SetImageDrawable(placeHolderDrawable);
+        }
+
+        public void SetJniIdentityHashCode(int value)
+        {
+        }
+
+        public void SetJniManagedPeerState(JniManagedPeerStates value)
+        {
+        }
+
+        public void SetPeerReference(JniObjectReference reference)
+        {
+        }
+
+    }
+}
