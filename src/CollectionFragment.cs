@@ -170,9 +170,9 @@ namespace CysaVel.Fragments
             ResetFilter();
             _filter_years.Visibility = ViewStates.Visible;
             tapped_filter = "";
-            types_list_btn.Text = Resources.GetString(Resource.String.filters_category_all);
-            genres_list_btn.Text = Resources.GetString(Resource.String.filters_genre_all);
-            years_list_btn.Text = Resources.GetString(Resource.String.filters_year_all);
+            types_list_btn.Text = Resources.GetString(Resource.String.catalog_all_types);
+            genres_list_btn.Text = Resources.GetString(Resource.String.catalog_all_genres);
+            years_list_btn.Text = Resources.GetString(Resource.String.catalog_all_years);
             filter_query = "";
             _searchQuery.Text = "";
             SetupFilter();
@@ -264,9 +264,9 @@ namespace CysaVel.Fragments
                 ResetFilter();
                 _filter_years.Visibility = ViewStates.Visible;
                 tapped_filter = "";
-                types_list_btn.Text = Resources.GetString(Resource.String.filters_category_all);
-                genres_list_btn.Text = Resources.GetString(Resource.String.filters_genre_all);
-                years_list_btn.Text = Resources.GetString(Resource.String.filters_year_all);
+                types_list_btn.Text = Resources.GetString(Resource.String.catalog_all_types);
+                genres_list_btn.Text = Resources.GetString(Resource.String.catalog_all_genres);
+                years_list_btn.Text = Resources.GetString(Resource.String.catalog_all_years);
                 filter_query = _searchQuery.Text;
                 SetupFilter();
             }
@@ -283,18 +283,18 @@ namespace CysaVel.Fragments
                 if (filter_category == "ongoing")
                 {
                     _filter_years.Visibility = ViewStates.Gone;
-                    types_list_btn.Text = Resources.GetString(Resource.String.filters_category_ongoing);
+                    types_list_btn.Text = Resources.GetString(Resource.String.catalog_ongoings);
                 }
                 else if (filter_category == "favorites")
                 {
                     _filter_years.Visibility = ViewStates.Visible;
-                    types_list_btn.Text = Resources.GetString(Resource.String.filters_category_favorites);
+                    types_list_btn.Text = Resources.GetString(Resource.String.catalog_favorites);
                 }
             }
             else
             {
                 _filter_years.Visibility = ViewStates.Visible;
-                types_list_btn.Text = Resources.GetString(Resource.String.filters_category_all);
+                types_list_btn.Text = Resources.GetString(Resource.String.catalog_all_types);
             }
 
 
@@ -304,7 +304,7 @@ namespace CysaVel.Fragments
             }
             else
             {
-                genres_list_btn.Text = Resources.GetString(Resource.String.filters_genre_all);
+                genres_list_btn.Text = Resources.GetString(Resource.String.catalog_all_genres);
             }
             if (filter_year != "")
             {
@@ -312,7 +312,7 @@ namespace CysaVel.Fragments
             }
             else
             {
-                years_list_btn.Text = Resources.GetString(Resource.String.filters_year_all);
+                years_list_btn.Text = Resources.GetString(Resource.String.catalog_all_years);
             }
 
             _AnimesLoader.Anime.Clear();
@@ -351,7 +351,7 @@ namespace CysaVel.Fragments
             if (!api.IsOnline())
             {
                 swipeRefreshLayout.Refreshing = false;
-                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.texterrors_no_connect), ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet), ToastLength.Short).Show();
             }
             else
             {
@@ -374,12 +374,12 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.anime_id = _AnimesLoader.Anime[e.Position].id;
                 aDifferentDetailsFrag.anime_title = _AnimesLoader.Anime[e.Position].title;
                 fragmentTx.AddToBackStack("popular_" + _AnimesLoader.Anime[e.Position].id);
-                fragmentTx.Add(Resource.Id.fragmentContainer, aDifferentDetailsFrag);
+                fragmentTx.Add(Resource.Id.frameLayout, aDifferentDetailsFrag);
                 fragmentTx.Commit();
             }
             else
             {
-                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.texterrors_no_connect), ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet), ToastLength.Short).Show();
             }
         }
     }

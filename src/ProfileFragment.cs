@@ -57,8 +57,8 @@ namespace CysaVel.Fragments
             if (_settings.GetString("registred_token", "") == "")
             {
                 _btn_logout.SetImageDrawable(Resources.GetDrawable(Resource.Drawable.icon_login_enter));
-                _Guest_text.Text = Resources.GetString(Resource.String.on_guest);
-                _auth_text.Text = Resources.GetString(Resource.String.no_autorise);
+                _Guest_text.Text = Resources.GetString(Resource.String.guest_text);
+                _auth_text.Text = Resources.GetString(Resource.String.auth_text);
                 _auth_text.Visibility = ViewStates.Gone;
             }
             else
@@ -102,8 +102,8 @@ namespace CysaVel.Fragments
                 editor.Apply();
 
                 _btn_logout.SetImageDrawable(Resources.GetDrawable(Resource.Drawable.icon_login_enter));
-                _Guest_text.Text = Resources.GetString(Resource.String.on_guest);
-                _auth_text.Text = Resources.GetString(Resource.String.no_autorise);
+                _Guest_text.Text = Resources.GetString(Resource.String.guest_text);
+                _auth_text.Text = Resources.GetString(Resource.String.auth_text);
                 _auth_text.Visibility = ViewStates.Gone;
                 Toast.MakeText(Application.Context, "Вы вышли из профиля", ToastLength.Short).Show();
 
@@ -117,7 +117,7 @@ namespace CysaVel.Fragments
 
         private void Btn_back_Click(object sender, EventArgs e)
         {
-            MainActivity.menu.SelectedItemId = Resource.Id.navigation_item_1;
+            MainActivity.menu.SelectedItemId = Resource.Id.nav_home;
         }
 
         private void _profile_btn1_Click(object sender, EventArgs e)
@@ -127,7 +127,7 @@ namespace CysaVel.Fragments
                 MainActivity.main_fragment = "";
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
                 AutorisationFragment AutorisationFragm = new AutorisationFragment();
-                fragmentTx.Add(Resource.Id.fragmentContainer, AutorisationFragm);
+                fragmentTx.Add(Resource.Id.frameLayout, AutorisationFragm);
                 fragmentTx.Commit();
             }
         }

@@ -215,8 +215,8 @@ namespace CysaVel
 			var notificationManager = (NotificationManager)GetSystemService(Android.Content.Context.NotificationService);
 			notificationManager.CreateNotificationChannel(channel);
 
-			name = Resources.GetString(Resource.String.auth_channel_name);
-			description = GetString(Resource.String.auth_channel_description);
+			name = Resources.GetString(Resource.String.channel_auth_codes_name);
+			description = GetString(Resource.String.channel_auth_codes_description);
 			channel = new NotificationChannel("AuthCodes", name, NotificationImportance.Max)
 			{
 				Description = description

@@ -37,11 +37,11 @@ namespace CysaVel
             {
                 if (animeItem.episode.Contains("Фильм"))
                 {
-                    VH.episode_text.Text = VH.ItemView.Context.Resources.GetString(Resource.String.episodeAll_text);
+                    VH.episode_text.Text = VH.ItemView.Context.Resources.GetString(Resource.String.anime_item_episode_text2);
                 }
                 else
                 {
-                    VH.episode_text.Text = VH.ItemView.Context.Resources.GetString(Resource.String.episodeWatch_text);
+                    VH.episode_text.Text = VH.ItemView.Context.Resources.GetString(Resource.String.anime_item_episode_text1);
                 }
                 VH.add_info_episode.Visibility = ViewStates.Visible;
                 VH.episode_text.Text = VH.episode_text.Text.Replace("$episode", animeItem.episode);

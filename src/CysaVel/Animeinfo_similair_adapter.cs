@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Core.Text;
 using AndroidX.Core.View;
-using CyvoLin.Functions;
 using Java.Nio.FileNio.Attributes;
 using Square.Picasso;
 using System;

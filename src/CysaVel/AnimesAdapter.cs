@@ -31,11 +31,11 @@ namespace CysaVel
                 AnimePopular mySimpleItem = _mySimpleItemLoader.Anime[position];
                 View row = null;
                 row = convertView ?? LayoutInflater.From(_context).Inflate(Resource.Layout.items_cardview, parent, false);
-                TextView name = row.FindViewById<TextView>(Resource.Id.item_name);
-                ImageView picture = row.FindViewById<ImageView>(Resource.Id.item_picture);
-                TextView category = row.FindViewById<TextView>(Resource.Id.item_categories);
-                TextView description = row.FindViewById<TextView>(Resource.Id.item_description);
-                TextView ratingText = row.FindViewById<TextView>(Resource.Id.rating);
+                TextView name = row.FindViewById<TextView>(Resource.Id.anime_horizontal_title);
+                ImageView picture = row.FindViewById<ImageView>(Resource.Id.anime_horizontal_imageView);
+                TextView category = row.FindViewById<TextView>(Resource.Id.anime_horizontal_catagories);
+                TextView description = row.FindViewById<TextView>(Resource.Id.anime_horizontal_description);
+                TextView ratingText = row.FindViewById<TextView>(Resource.Id.anime_rating);
                 RelativeLayout imageBck = row.FindViewById<RelativeLayout>(Resource.Id.relativeLayout1);
 
                 picture.SetPadding(8, 2, 8, 2);                

@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using CyvoLin.Functions;
 using Java.Nio.FileNio.Attributes;
 using Square.Picasso;
 using System;

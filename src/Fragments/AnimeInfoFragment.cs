@@ -161,13 +161,13 @@ namespace CysaVel.Fragments
         {
             if (is_open)
             {
-                open_description.Text = Resources.GetString(Resource.String._open_desc);
+                open_description.Text = Resources.GetString(Resource.String.open_description);
                 Description.SetMaxLines(8);
                 is_open = false;
             }
             else
             {
-                open_description.Text = Resources.GetString(Resource.String._close_desc);
+                open_description.Text = Resources.GetString(Resource.String.close_description);
                 Description.SetMaxLines(int.MaxValue);
                 is_open = true;
             }
@@ -270,7 +270,7 @@ namespace CysaVel.Fragments
                                 if (anime_info["episodes_count"].ToString() == "0")
                                 {
                                     btn_Play.Enabled = false;
-                                    btn_Play.Text = Resources.GetString(Resource.String._button_play_null);
+                                    btn_Play.Text = Resources.GetString(Resource.String.btn_play_disabled);
                                     textNextEpisode.Text = Resources.GetString(Resource.String._unknow_datetime);
                                     btn_Play.Background = Resources.GetDrawable(Resource.Drawable.cyvolinbtndisable);
                                 }
@@ -278,8 +278,8 @@ namespace CysaVel.Fragments
                                 {
                                     btn_Play.Enabled = true;
                                     btn_Play.Background = Resources.GetDrawable(Resource.Drawable.cyvolinbtn);
-                                    btn_Play.Text = Resources.GetString(Resource.String._button_play);
-                                    textNextEpisode.Text = Resources.GetString(Resource.String._next_episode);
+                                    btn_Play.Text = Resources.GetString(Resource.String.btn_play);
+                                    textNextEpisode.Text = Resources.GetString(Resource.String.next_episode);
                                 }
                                 if (anime_info["is_favorite"].ToString() == "NO")
                                 {
@@ -373,7 +373,7 @@ namespace CysaVel.Fragments
 
             if (!api.IsOnline())
             {
-                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.nointernet), ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet), ToastLength.Short).Show();
                 return;
             }
 
@@ -450,7 +450,7 @@ namespace CysaVel.Fragments
         {
             if (!api.IsOnline())
             {
-                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.nointernet), ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet), ToastLength.Short).Show();
                 return;
             }
             MainActivity.main_fragment = "";
@@ -463,7 +463,7 @@ namespace CysaVel.Fragments
             aDifferentDetailsFrag.anime_id = Anime[position].id;
             aDifferentDetailsFrag.anime_title = Anime[position].title;
 
-            fragmentTx.Replace(Resource.Id.content_frame, aDifferentDetailsFrag);
+            fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
             fragmentTx.Commit();
             YandexMetrica.ReportEvent(Anime[position].title);
         }
@@ -471,7 +471,7 @@ namespace CysaVel.Fragments
         {
             if (!api.IsOnline())
             {
-                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.nointernet), ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet), ToastLength.Short).Show();
                 return;
             }
             MainActivity.main_fragment = "";
@@ -491,7 +491,7 @@ namespace CysaVel.Fragments
             AnimeEpisodes.anime_id = anime_id;
             AnimeEpisodes.anime_title = RusTitle.Text;
             AnimeEpisodes.jsonString = jsonString;
-            fragmentTx.Replace(Resource.Id.content_frame, aDifferentDetailsFrag);
+            fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
             fragmentTx.Commit();
         }
      

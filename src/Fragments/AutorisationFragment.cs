@@ -52,7 +52,7 @@ namespace CysaVel.Fragments
 
         void Btn_back_Click(object sender, EventArgs e)
         {
-            MainActivity.menu.SelectedItemId = Resource.Id.home;
+            MainActivity.menu.SelectedItemId = Resource.Id.nav_home;
         }
 
         async void _auth_btn_Click(object sender, EventArgs e)
@@ -125,7 +125,7 @@ namespace CysaVel.Fragments
 
         private void GoToMain()
         {
-            MainActivity.menu.SelectedItemId = Resource.Id.home;
+            MainActivity.menu.SelectedItemId = Resource.Id.nav_home;
             MainActivity.main_fragment = "main";
             MainActivity.ignore_history = true;
         }

@@ -216,7 +216,7 @@ namespace CysaVel.Fragments
         }
         private void Btn_back_Click(object sender, EventArgs e)
         {
-            MainActivity.menu.SelectedItemId = Resource.Id.nav_watchlist;
+            MainActivity.menu.SelectedItemId = Resource.Id.nav_home;
         }
 
         private async void SwipeRefreshLayout_Refresh(object sender, EventArgs e)
@@ -275,7 +275,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.anime_id = Day1[e].anime_id.ToString();
                 aDifferentDetailsFrag.anime_title = Day1[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day1[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.rel_layout_main, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
                 fragmentTx.Commit();
             }
             else
@@ -298,7 +298,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.anime_id = Day2[e].anime_id.ToString();
                 aDifferentDetailsFrag.anime_title = Day2[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day2[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.rel_layout_main, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
                 fragmentTx.Commit();
             }
             else
@@ -321,7 +321,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.AnimeJson = await api.LoadAnimeData(Day3[e].anime_id.ToString());
                 aDifferentDetailsFrag.anime_title = Day3[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day3[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.rel_layout_main, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
                 fragmentTx.Commit();
             }
             else
@@ -344,7 +344,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.AnimeJson = await api.LoadAnimeData(Day4[e].anime_id.ToString());
                 aDifferentDetailsFrag.anime_title = Day4[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day4[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.rel_layout_main, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
                 fragmentTx.Commit();
             }
             else
@@ -367,7 +367,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.anime_id = Day5[e].anime_id.ToString();
                 aDifferentDetailsFrag.anime_title = Day5[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day5[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.rel_layout_main, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
                 fragmentTx.Commit();
             }
             else
@@ -390,7 +390,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.AnimeJson = await api.LoadAnimeData(Day6[e].anime_id.ToString());
                 aDifferentDetailsFrag.anime_title = Day6[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day6[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.rel_layout_main, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
                 fragmentTx.Commit();
             }
             else
@@ -413,7 +413,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.AnimeJson = await api.LoadAnimeData(Day7[e].anime_id.ToString());
                 aDifferentDetailsFrag.anime_title = Day7[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day7[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.rel_layout_main, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
                 fragmentTx.Commit();
             }
             else

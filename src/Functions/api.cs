@@ -56,7 +56,7 @@ namespace CysaVel.Functions
 
 		public string GetApiDomain()
 		{
-			string api_domain = "https://api.media-portal.example/android";
+			string api_domain = Environment.GetEnvironmentVariable("API_DOMAIN") ?? "https://api.media-portal.example/android";
 			return api_domain;
 		}
 

@@ -7,6 +7,9 @@ namespace CysaVel {
 		
 		public partial class String {
 			
+			// aapt resource value: 0x7f130183
+			public const int _unknow_datetime = 2131952003;
+			
 			// aapt resource value: 0x7f130000
 			public const int abc_action_bar_home_description = 2131951616;
 			

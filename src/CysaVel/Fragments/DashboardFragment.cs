@@ -176,8 +176,8 @@ namespace CysaVel
                 _bookmark_btn.Visibility = ViewStates.Gone;
                 _fav_count.Visibility = ViewStates.Gone;
                 _btn_logout.SetImageDrawable(Resources.GetDrawable(Resource.Drawable.login));
-                _Guest_text.Text = Resources.GetString(Resource.String.Guest);
-                _auth_text.Text = Resources.GetString(Resource.String.Not_logged);
+                _Guest_text.Text = Resources.GetString(Resource.String.guest_text);
+                _auth_text.Text = Resources.GetString(Resource.String.auth_text);
                 _auth_text.Visibility = ViewStates.Visible;
             }
             else
@@ -234,8 +234,8 @@ namespace CysaVel
                 _fav_count.Visibility = ViewStates.Gone;
                 _bookmark_btn.Visibility = ViewStates.Gone;
                 _btn_logout.SetImageDrawable(Resources.GetDrawable(Resource.Drawable.login));
-                _Guest_text.Text = Resources.GetString(Resource.String.Guest);
-                _auth_text.Text =  Resources.GetString(Resource.String.Not_logged);
+                _Guest_text.Text = Resources.GetString(Resource.String.guest_text);
+                _auth_text.Text =  Resources.GetString(Resource.String.auth_text);
                 _auth_text.Visibility = ViewStates.Visible;
                 Toast.MakeText(Application.Context, "Вы вышли из профиля", ToastLength.Short).Show();
             }
@@ -246,12 +246,12 @@ namespace CysaVel
                     MainActivity.main_fragment = "";
                     FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
                     Fragments.AutorisationFragment aDifferentDetailsFrag = new Fragments.AutorisationFragment();
-                    fragmentTx.Replace(Resource.Id.fragment_container, aDifferentDetailsFrag);
+                    fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
                     fragmentTx.Commit();
                 }
                 else
                 {
-                    Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet_response), ToastLength.Short).Show();
+                    Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet), ToastLength.Short).Show();
                 }
             }
         }
@@ -280,11 +280,11 @@ namespace CysaVel
             {
                 if (api.IsOnline())
                 {
-                    MainActivity.menu.SelectedItemId = Resource.Id.navigation_collection;
+                    MainActivity.menu.SelectedItemId = Resource.Id.nav_profile;
                 }
                 else
                 {
-                    Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet_response), ToastLength.Short).Show();
+                    Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet), ToastLength.Short).Show();
                 }
             }
             
@@ -295,11 +295,11 @@ namespace CysaVel
             if (api.IsOnline())
             {
                 Fragments.CollectionFragment.filter_category = "favorites";
-                MainActivity.menu.SelectedItemId = Resource.Id.navigation_collection;
+                MainActivity.menu.SelectedItemId = Resource.Id.nav_profile;
             }
             else
             {
-                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet_response), ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet), ToastLength.Short).Show();
             }
         }
 
@@ -326,7 +326,7 @@ namespace CysaVel
                 MainActivity.main_fragment = "";
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
                 Fragments.ProfileFragment aDifferentDetailsFrag = new Fragments.ProfileFragment();
-                fragmentTx.Add(Resource.Id.fragment_container, aDifferentDetailsFrag);
+                fragmentTx.Add(Resource.Id.frameLayout, aDifferentDetailsFrag);
                 fragmentTx.Commit();
             }
             else
@@ -336,13 +336,13 @@ namespace CysaVel
                     MainActivity.main_fragment = "";
                     FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
                     Fragments.AutorisationFragment aDifferentDetailsFrag = new Fragments.AutorisationFragment();
-                    fragmentTx.Replace(Resource.Id.fragment_container, aDifferentDetailsFrag);
+                    fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
                     fragmentTx.Commit();
                     YandexMetrica.ReportEvent("Профиль");
                 }
                 else
                 {
-                    Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet_response), ToastLength.Short).Show();
+                    Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet), ToastLength.Short).Show();
                 }
                 
             }
@@ -357,7 +357,7 @@ namespace CysaVel
                     try
                     {
                         // получаем данные о видимом сейчас элементе
-                        RelativeLayout v = this._AnimeRecycler.GetLayoutManager().GetChildAt(i) as RelativeLayout;
+                        RelativeLayout v = this._TodayRecycler.GetLayoutManager().GetChildAt(i) as RelativeLayout;
                         ShapeableImageView TodayPoster = v.GetChildAt(0) as ShapeableImageView;
                         TextView TodayTitle = v.GetChildAt(1) as TextView;
                         TodayTitle.SetWidth(TodayPoster.Width);
@@ -372,7 +372,7 @@ namespace CysaVel
 
         private void _today_text_rasp_Click(object sender, EventArgs e)
         {
-            MainActivity.menu.SelectedItemId = Resource.Id.navigation_rasp;
+            MainActivity.menu.SelectedItemId = Resource.Id.nav_schedule;
         }
 
         private async void _TodayAdapter_ItemClick(object sender, int e)
@@ -388,13 +388,13 @@ namespace CysaVel
                 var AnimeJson = await api.LoadAnimeData(Today[e].id);
                 aDifferentDetailsFrag.AnimeJson = AnimeJson;
                 fragmentTx.AddToBackStack("rasp_" + Today[e].id);
-                fragmentTx.Replace(Resource.Id.fragment_container, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
                 fragmentTx.Commit();
                 YandexMetrica.ReportEvent(Today[e].title);
             }
             else
             {
-                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet_response), ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet), ToastLength.Short).Show();
             }
         }
 
@@ -440,7 +440,7 @@ namespace CysaVel
             if (!api.IsOnline())
             {
                 swipeRefreshLayout.Refreshing = false;
-                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet_response), ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet), ToastLength.Short).Show();
             }
             else
             {
@@ -607,13 +607,13 @@ namespace CysaVel
                 var AnimeJson = await api.LoadAnimeData(animeid);
                 aDifferentDetailsFrag.AnimeJson = AnimeJson;
                 fragmentTx.AddToBackStack("rasp_" + animeid);
-                fragmentTx.Replace(Resource.Id.fragment_container, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
                 fragmentTx.Commit();
                 YandexMetrica.ReportEvent(title);
             }
             else
             {
-                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet_response), ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, Resources.GetString(Resource.String.no_internet), ToastLength.Short).Show();
             }
         }
 

@@ -14,7 +14,6 @@ using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using CysaVel.Fragments;
 using CysaVel.Functions;
-using CysaVel.GlobalFunctions;
 using Com.Yandex.Metrica;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -87,9 +87,9 @@ namespace CysaVel.Fragments
             _qualityDialog.SetContentView(Resource.Layout.quality_dialog);
             _qualityDialog.Window.SetBackgroundDrawableResource(Resource.Drawable.overdialog);
 
-            _btn480 = _qualityDialog.FindViewById<RelativeLayout>(Resource.Id.btn_480);
-            _btn720 = _qualityDialog.FindViewById<RelativeLayout>(Resource.Id.btn_720);
-            _btn1080 = _qualityDialog.FindViewById<RelativeLayout>(Resource.Id.btn_1080);
+            _btn480 = _qualityDialog.FindViewById<RelativeLayout>(Resource.Id.btn480);
+            _btn720 = _qualityDialog.FindViewById<RelativeLayout>(Resource.Id.btn720);
+            _btn1080 = _qualityDialog.FindViewById<RelativeLayout>(Resource.Id.btn1080);
             _icon480 = _qualityDialog.FindViewById<ImageView>(Resource.Id.icon480);
             _icon720 = _qualityDialog.FindViewById<ImageView>(Resource.Id.icon720);
             _icon1080 = _qualityDialog.FindViewById<ImageView>(Resource.Id.icon1080);
@@ -313,7 +313,7 @@ namespace CysaVel.Fragments
 
         private void Btn_back_Click(object sender, EventArgs e)
         {
-            MainActivity.menu.SelectedItemId = Resource.Id.home;
+            MainActivity.menu.SelectedItemId = Resource.Id.nav_home;
         }
     }
 }
