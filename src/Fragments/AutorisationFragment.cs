@@ -103,7 +103,7 @@ namespace CysaVel.Fragments
                 {
                     Toast.MakeText(Application.Context, "Данные для входа неверны!", ToastLength.Short).Show();
                 }
-                else if (_response.Split("_")[0] == "NOT_AVAILABLE")
+                else if (_response == "NOT_AVAILABLE")
                 {
                     Toast.MakeText(Application.Context, "Регистрация недоступна!", ToastLength.Short).Show();
                 }

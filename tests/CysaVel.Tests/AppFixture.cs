@@ -50,13 +50,14 @@ namespace CysaVel.Tests
         protected void Online() => Environment.SetEnvironmentVariable("API_DOMAIN", App.Domain);
 
         // A loopback port that nothing listens on: the API is down.
-        protected static void Offline()
+        protected static string Offline()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var domain = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/android";
             listener.Stop();
-            Environment.SetEnvironmentVariable("API_DOMAIN", "http://127.0.0.1:" + port + "/android");
+            Environment.SetEnvironmentVariable("API_DOMAIN", domain);
+            return domain;
         }
 
         protected string Launch(string uri = null, Dictionary<string, string> extras = null)

@@ -151,6 +151,16 @@ namespace CysaVel.Tests
             Assert.False(Visible("videoPlayer"));
             Assert.False(player.IsPlaying);
             Assert.True(Visible("episodes_gridview"));
+
+            Phone.Tap("btn_back");
+            Phone.Tap("btn_back");
+            Phone.Item("gv_allanime", 0);
+            Assert.Equal("Продолжить с 2 серии", Text("btn_play"));
+            Phone.Tap("btn_play");
+            var grid = Phone.Find<GridView>("episodes_gridview");
+            bool Seen(int i) => grid.GetChildAt(i).FindViewById<ImageView>(Resource.Id.episode_issawed).Visibility == Android.Views.ViewStates.Visible;
+            Assert.False(Seen(0));
+            Assert.True(Seen(1));
         }
 
         [Fact]
