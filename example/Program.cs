@@ -24,6 +24,10 @@ while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
     {
         screen.WriteLine("usage: launch [URI] [key=value …] | tap ID [N] | item ID POS | type ID TEXT | scroll ID [Y] | refresh ID | back | rotate | token | push key=value … | wait MS | screen | quit");
     }
+    catch (InvalidOperationException e)
+    {
+        screen.WriteLine(e.Message);
+    }
 }
 
 string Run(string[] w, string text)

@@ -213,8 +213,12 @@ namespace Android.Host
 
         public string Launch(string uri = null, IDictionary<string, string> extras = null)
         {
-            var type = app.GetTypes().FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
-                ?? throw new InvalidOperationException("the app has no MainLauncher activity");
+            // A link goes to the activity whose intent filter takes its scheme, anything else to the MainLauncher.
+            var scheme = uri?.Split(':')[0];
+            var type = app.GetTypes().FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && (uri == null
+                    ? t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true
+                    : t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.DataScheme == scheme)))
+                ?? throw new InvalidOperationException(uri == null ? "the app has no MainLauncher activity" : "no activity of the app takes " + scheme + " links");
             var intent = new Intent(Application, type) { Action = uri != null ? Intent.ActionView : "android.intent.action.MAIN" };
             if (uri != null) intent.SetData(Net.Uri.Parse(uri));
             foreach (var e in extras ?? new Dictionary<string, string>()) intent.PutExtra(e.Key, e.Value);
@@ -289,7 +293,7 @@ namespace Android.Host
             }
         });
 
-        public string Wait(int ms) => Input(() => Thread.Sleep(0), wait: ms);
+        public string Wait(int ms) => Input(() => { }, wait: ms);
 
         // Runs code on the main thread, as the phone's own work, then settles.
         public string Do(Action action) => Input(action);

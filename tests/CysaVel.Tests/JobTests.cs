@@ -66,6 +66,7 @@ namespace CysaVel.Tests
             var ongoing = App.Api.Titles.Where(t => t.Ongoing).ToList();
             var today = ongoing.Count(t => t.Weekday == Today);
             Assert.Equal(today > 0 ? today : ongoing.Count(t => t.Weekday == Today % 7 + 1), Count("TodayRecycler"));
+            Assert.Equal(Phone.Find<ImageView>("anime_horisontal_imgThumbnail").Width, Phone.Find<TextView>("episode_horisontal_label_epcount").Width);
 
             Phone.Tap("btn_anime_anonces");
             Assert.Equal(App.Api.Titles.Count(t => t.Status == "announced"), Count("AnimeRecycler"));
