@@ -93,9 +93,7 @@ namespace AndroidX.RecyclerView.Widget
         public const int Horizontal = 0, Vertical = 1;
 
         public LinearLayoutManager(Context context) : this(context, Vertical, false) { }
-        public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; }
-
-        internal int Orientation { get; }
+        public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { }
     }
 }
 
@@ -121,21 +119,13 @@ namespace AndroidX.Core.Widget
     {
         public class ScrollChangeEventArgs : EventArgs
         {
-            internal ScrollChangeEventArgs(int scrollY, int oldScrollY) { ScrollY = scrollY; OldScrollY = oldScrollY; }
+            internal ScrollChangeEventArgs(int scrollY) { ScrollY = scrollY; }
             public int ScrollY { get; }
-            public int OldScrollY { get; }
         }
 
         public NestedScrollView(Context context) : base(context) { }
         public event EventHandler<ScrollChangeEventArgs> ScrollChange;
-        internal int ScrollY;
-
-        internal void ScrollTo(int y)
-        {
-            var old = ScrollY;
-            ScrollY = y;
-            ScrollChange?.Invoke(this, new ScrollChangeEventArgs(y, old));
-        }
+        internal void ScrollTo(int y) => ScrollChange?.Invoke(this, new ScrollChangeEventArgs(y));
     }
 }
 

@@ -298,9 +298,9 @@ namespace Android.App
     public class NotificationChannel : Java.Lang.Object
     {
         public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; Name = name; Importance = importance; }
-        public string Id { get; }
-        public string Name { get; }
-        public NotificationImportance Importance { get; }
+        internal string Id { get; }
+        internal string Name { get; }
+        internal NotificationImportance Importance { get; }
         public string Description { get; set; }
     }
 

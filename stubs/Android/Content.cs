@@ -42,7 +42,7 @@ namespace Android.Content
         public Intent(string action) { Action = action; }
         public Intent(Context packageContext, Type type) { Component = type; }
 
-        public string Action { get; internal set; }
+        internal string Action { get; set; }
         internal Type Component { get; }
         internal Net.Uri Data { get; private set; }
         internal Intent Target { get; private set; }
@@ -167,7 +167,7 @@ namespace Android.Content.Res
     {
         internal ColorStateList(string name, Graphics.Color color) { Name = name; DefaultColor = color.ToArgb(); }
         internal string Name { get; }
-        public int DefaultColor { get; }
+        internal int DefaultColor { get; }
         public override string ToString() => Name;
     }
 
@@ -289,7 +289,6 @@ namespace Android.OS
     public class Bundle : Java.Lang.Object
     {
         readonly Dictionary<string, string> values;
-        public Bundle() { values = new Dictionary<string, string>(); }
         internal Bundle(IDictionary<string, string> values) { this.values = new Dictionary<string, string>(values); }
         public bool ContainsKey(string key) => values.ContainsKey(key);
         public string GetString(string key) => values.TryGetValue(key, out var v) ? v : null;
@@ -343,7 +342,6 @@ namespace Android.Text
 {
     public class TextChangedEventArgs : EventArgs
     {
-        internal TextChangedEventArgs(string text) { Text = text; }
-        public IEnumerable<char> Text { get; }
+        internal TextChangedEventArgs() { }
     }
 }

@@ -2,7 +2,6 @@
 // namespaces that the app only imports. A namespace with no type does not reach the app's compilation,
 // so each of those holds one internal marker type and nothing else.
 using System;
-using System.Linq;
 using System.Reflection;
 
 namespace Java.Lang
@@ -31,7 +30,7 @@ namespace Java.IO
     public class File : Java.Lang.Object
     {
         public File(string path) { Path = path; }
-        public string Path { get; }
+        internal string Path { get; }
         public override string ToString() => Path;
     }
 }

@@ -46,7 +46,7 @@ namespace Firebase.Messaging
     public class RemoteMessage : Java.Lang.Object
     {
         internal RemoteMessage(System.Collections.Generic.IDictionary<string, string> data) { Data = data; }
-        public System.Collections.Generic.IDictionary<string, string> Data { get; }
+        internal System.Collections.Generic.IDictionary<string, string> Data { get; }
     }
 
     public class FirebaseMessagingService : Android.App.Service
@@ -97,7 +97,7 @@ namespace Com.Yandex.Mobile.Ads.Common
     public class AdRequestError : Java.Lang.Object
     {
         internal AdRequestError(string description) { Description = description; }
-        public string Description { get; }
+        internal string Description { get; }
     }
 
     public class AdRequest : Java.Lang.Object

@@ -73,7 +73,6 @@ namespace Android.Views
 
         internal virtual View FindViewTraversal(int id) => Id == id ? this : null;
 
-        internal bool HasClickHandler => Click != null;
         internal void PerformClick() => Click?.Invoke(this, EventArgs.Empty);
         internal void RaiseLayoutChange() => LayoutChange?.Invoke(this, new LayoutChangeEventArgs());
     }

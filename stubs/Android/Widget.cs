@@ -44,7 +44,7 @@ namespace Android.Widget
     {
         public EditText(Context context) : base(context) { }
         public event EventHandler<TextChangedEventArgs> TextChanged;
-        internal override void OnTextSet() { TextChanged?.Invoke(this, new TextChangedEventArgs(Text)); }
+        internal override void OnTextSet() { TextChanged?.Invoke(this, new TextChangedEventArgs()); }
     }
 
     public class AutoCompleteTextView : EditText

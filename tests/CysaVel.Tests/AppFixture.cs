@@ -82,6 +82,22 @@ namespace CysaVel.Tests
             return Phone.Tap("btn_login_autorisation");
         }
 
+        // The catalogue, a search, its first title.
+        protected void OpenTitle(string search)
+        {
+            Phone.Tap("nav_profile");
+            Phone.Type("edit_search_anime", search);
+            Phone.Item("gv_allanime", 0);
+        }
+
+        // The first title a search finds, then one of its episodes.
+        protected void Play(string search, int episode = 0)
+        {
+            OpenTitle(search);
+            Phone.Tap("btn_play");
+            Phone.Item("episodes_gridview", episode);
+        }
+
         public void Dispose()
         {
             var crash = Phone.Crash;

@@ -128,11 +128,7 @@ namespace CysaVel.Tests
             Launch();
             var login = NewLogin();
             SignIn(login);
-            Phone.Tap("nav_profile");
-            Phone.Type("edit_search_anime", "астроном");
-            Phone.Item("gv_allanime", 0);
-            Phone.Tap("btn_play");
-            Phone.Item("episodes_gridview", 1);
+            Play("астроном", 1);
 
             var player = Phone.Find<Com.Google.Android.Exoplayer2.UI.PlayerView>("player").Player as Com.Google.Android.Exoplayer2.SimpleExoPlayer;
             Assert.EndsWith("/2/2/480.mp4", player.Item.Uri);
@@ -239,11 +235,7 @@ namespace CysaVel.Tests
             Phone.Tap("btn720");
             Assert.Equal("720p", Text("user_quality"));
 
-            Phone.Tap("nav_profile");
-            Phone.Type("edit_search_anime", "астроном");
-            Phone.Item("gv_allanime", 0);
-            Phone.Tap("btn_play");
-            Phone.Item("episodes_gridview", 0);
+            Play("астроном");
             Assert.Equal("1 серия HD", Text("player_episode_title"));
         }
 

@@ -13,16 +13,6 @@ namespace CysaVel.Tests
         int Count(string id) => Phone.Find<Android.Views.ViewGroup>(id).ChildCount;
         SimpleExoPlayer Player => (SimpleExoPlayer)Phone.Find<Com.Google.Android.Exoplayer2.UI.PlayerView>("player").Player;
 
-        // From any page: the catalogue, a search, the first title, its first episode.
-        void Play(string search, int episode = 0)
-        {
-            Phone.Tap("nav_profile");
-            Phone.Type("edit_search_anime", search);
-            Phone.Item("gv_allanime", 0);
-            Phone.Tap("btn_play");
-            Phone.Item("episodes_gridview", episode);
-        }
-
         void Pick(string list, string text)
         {
             var view = Phone.Find<ListView>(list);
@@ -149,9 +139,7 @@ namespace CysaVel.Tests
             Phone.Tap("nav_home");
             var login = NewLogin();
             SignIn(login);
-            Phone.Tap("nav_profile");
-            Phone.Type("edit_search_anime", "клинок северного");
-            Phone.Item("gv_allanime", 0);
+            OpenTitle("клинок северного");
             Phone.Tap("btn_fav");
             Assert.Contains(1, App.Api.FindUser(login).Favorites);
             Assert.Equal("colorbtn_dark", Phone.Find<Android.Views.View>("btn_fav").BackgroundTintList.ToString());
