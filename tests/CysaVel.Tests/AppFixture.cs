@@ -103,6 +103,7 @@ namespace CysaVel.Tests
             var crash = Phone.Crash;
             Phone.Dispose();
             Online();
+            try { Directory.Delete(Data, true); } catch (IOException) { }
             Assert.Null(crash);
         }
     }
