@@ -331,8 +331,7 @@ namespace Android.Host
             catch (Resources.NotFoundException) { return null; }
         }
 
-        // The visible views, topmost window first: a showing dialog, then the activity; a FrameLayout
-        // shows only its top child, which covers the rest.
+        // The visible views, topmost window first: a showing dialog, then the activity.
         IEnumerable<View> Views()
         {
             var roots = Dialogs.Where(d => d.Decor.IsShown).Reverse().Select(d => (View)d.Decor);
@@ -345,10 +344,13 @@ namespace Android.Host
             if (v.Visibility != ViewStates.Visible) yield break;
             yield return v;
             if (!(v is ViewGroup g)) yield break;
-            var children = g is FrameLayout ? g.Children.Where(c => c.Visibility == ViewStates.Visible).TakeLast(1) : g.Children;
-            foreach (var c in children.ToList())
+            foreach (var c in OnScreen(g))
                 foreach (var d in Visible(c)) yield return d;
         }
+
+        // A FrameLayout stacks its children: only the top visible one is on screen.
+        static IReadOnlyList<View> OnScreen(ViewGroup g) =>
+            (g is FrameLayout ? g.Children.Where(c => c.Visibility == ViewStates.Visible).TakeLast(1) : g.Children).ToList();
 
         public T Find<T>(string id, int n = 1) where T : View =>
             Views().Where(v => Name(v.Id) == id).Skip(n - 1).FirstOrDefault() as T;
@@ -382,7 +384,7 @@ namespace Android.Host
             if (line != null) s.Append(' ', depth * 2).AppendLine(line);
             var d = line != null ? depth + 1 : depth;
             if (!(v is ViewGroup g)) return;
-            var children = g is FrameLayout ? g.Children.Where(c => c.Visibility == ViewStates.Visible).TakeLast(1).ToList() : g.Children.ToList();
+            var children = OnScreen(g);
             var list = v is AdapterView || v is AndroidX.RecyclerView.Widget.RecyclerView;
             for (int i = 0; i < children.Count && (!list || i < 6); i++)
             {

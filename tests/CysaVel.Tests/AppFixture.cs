@@ -68,6 +68,7 @@ namespace CysaVel.Tests
         }
 
         protected string Text(string id, int n = 1) => Phone.Find<TextView>(id, n)?.Text;
+        protected int Count(string id) => Phone.Find<Android.Views.ViewGroup>(id).ChildCount;
         protected bool Visible(string id) => Phone.Find<Android.Views.View>(id) != null;
         protected string Activity => Phone.Top?.GetType().Name;
 

@@ -11,7 +11,6 @@ namespace CysaVel.Tests
         public JobTests(AppFixture app) : base(app) { }
 
         static int Today => ((int)DateTime.Now.DayOfWeek + 6) % 7 + 1;
-        int Count(string id) => Phone.Find<Android.Views.ViewGroup>(id).ChildCount;
 
         [Fact]
         public void Startup_creates_the_channels_caches_home_and_schedule_and_hands_over()

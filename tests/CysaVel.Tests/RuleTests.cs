@@ -10,7 +10,6 @@ namespace CysaVel.Tests
     {
         public RuleTests(AppFixture app) : base(app) { }
 
-        int Count(string id) => Phone.Find<Android.Views.ViewGroup>(id).ChildCount;
         SimpleExoPlayer Player => (SimpleExoPlayer)Phone.Find<Com.Google.Android.Exoplayer2.UI.PlayerView>("player").Player;
 
         void Pick(string list, string text)
