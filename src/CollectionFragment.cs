@@ -316,6 +316,7 @@ namespace CysaVel.Fragments
             }
 
             _AnimesLoader.Anime.Clear();
+            page = 0;
             _AnimesLoader.LoadMoreAnimeItems(0,filter_category,filter_genre,filter_year,filter_query,filter_token);
         }
 

@@ -94,7 +94,8 @@ namespace CysaVel
 
             if (item.year != "")
             {
-                viewHolder.year_text.Text = viewHolder.year_text.Text.Replace("$year", item.year);
+                viewHolder.add_info_year.Visibility = ViewStates.Visible;
+                viewHolder.year_text.Text = viewHolder.ItemView.Context.Resources.GetString(Resource.String.anime_similar_year).Replace("$year", item.year);
             }
             else 
             {
@@ -103,6 +104,7 @@ namespace CysaVel
 
             if (item.type != "0")
             {
+                viewHolder.add_info_type.Visibility = ViewStates.Visible;
                 viewHolder.type_text.Text = item.type;
             }
             else

@@ -26,15 +26,15 @@ namespace CysaVel
             _type = type;
         }
 
-        public void Disposed()
+        void Disposed()
         {
         }
 
-        public void DisposeUnlessReferenced()
+        void DisposeUnlessReferenced()
         {
         }
 
-        public void Finalized()
+        void Finalized()
         {
         }
 
@@ -65,15 +65,15 @@ namespace CysaVel
             _target.SetImageDrawable(placeHolderDrawable);
         }
 
-        public void SetJniIdentityHashCode(int value)
+        void SetJniIdentityHashCode(int value)
         {
         }
 
-        public void SetJniManagedPeerState(JniManagedPeerStates value)
+        void SetJniManagedPeerState(JniManagedPeerStates value)
         {
         }
 
-        public void SetPeerReference(JniObjectReference reference)
+        void SetPeerReference(JniObjectReference reference)
         {
         }
 

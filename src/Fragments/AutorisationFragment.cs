@@ -78,21 +78,25 @@ namespace CysaVel.Fragments
                     setedit.PutBoolean("skip_auth", true);
 
                     _profile_response = await api.GetAsync_NoSplash(api.GetApiDomain() + ".php?module=user_profile&action=get_info&token=" + _response.Split("_")[1]);
-                    JObject ser = JObject.Parse(_profile_response);
-                    List<JToken> data = ser.Children().ToList();
-                    foreach (JProperty item in data)
+                    try
                     {
-                        item.CreateReader();
-                        switch (item.Name)
+                        JObject ser = JObject.Parse(_profile_response);
+                        List<JToken> data = ser.Children().ToList();
+                        foreach (JProperty item in data)
                         {
-                            case "data":
-                                foreach (JObject user_info in item.Values())
-                                {
-                                    setedit.PutString("user_status", (string)user_info["status"]);
-                                }
-                                break;
+                            item.CreateReader();
+                            switch (item.Name)
+                            {
+                                case "data":
+                                    foreach (JObject user_info in item.Values())
+                                    {
+                                        setedit.PutString("user_status", (string)user_info["status"]);
+                                    }
+                                    break;
+                            }
                         }
                     }
+                    catch (Exception ex) { }
                     setedit.Apply();
 
                     await api.GetAsync_NoSplash(api.GetApiDomain() + "/update_android_token/" + _settings.GetString("registred_token", "") + "/" + FirebaseInstanceId.Instance.Token);

@@ -228,10 +228,10 @@ namespace CysaVel.Fragments
             {
                 try
                 {
-                    _cache.RemoveFromCache("Schedule");
                     jsonString = await api.GetAsync_NoSplash(api.GetApiDomain() + "/schedule");
                     if (jsonString != "")
                     {
+                        _cache.RemoveFromCache("Schedule");
                         setedit.PutString("schedule_last_update", this.dateTime.ToString("dd-MM-yyyy"));
                         setedit.Apply();
                         _cache.SaveToCache(jsonString, "Schedule");

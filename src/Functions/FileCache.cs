@@ -76,6 +76,7 @@ namespace CysaVel.Functions
 				catch (Exception ex)
 				{
 					Console.WriteLine("Poster loader: " + ex);
+					return false;
 				}
 			}
 			return true;

@@ -56,7 +56,7 @@ namespace CysaVel.Functions
 
 		public string GetApiDomain()
 		{
-			string api_domain = Environment.GetEnvironmentVariable("API_DOMAIN") ?? "https://api.media-portal.example/android";
+			string api_domain = System.Environment.GetEnvironmentVariable("API_DOMAIN") ?? "https://api.media-portal.example/android";
 			return api_domain;
 		}
 
@@ -124,16 +124,18 @@ namespace CysaVel.Functions
 						day_sk_anime = "дней"; break;
 				}
 			}
+			else if (Int32.Parse(days) % 100 / 10 == 1)
+				day_sk_anime = "дней";
 			else if (days.ToString().EndsWith("0"))
 				day_sk_anime = "дней";
 			else if (days.ToString().EndsWith("1"))
 				day_sk_anime = "день";
 			else if (days.ToString().EndsWith("2"))
-				day_sk_anime = "дней";
+				day_sk_anime = "дня";
 			else if (days.ToString().EndsWith("3"))
-				day_sk_anime = "дней";
+				day_sk_anime = "дня";
 			else if (days.ToString().EndsWith("4"))
-				day_sk_anime = "дней";
+				day_sk_anime = "дня";
 			else if (days.ToString().EndsWith("5"))
 				day_sk_anime = "дней";
 			else if (days.ToString().EndsWith("6"))

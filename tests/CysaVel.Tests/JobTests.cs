@@ -85,6 +85,10 @@ namespace CysaVel.Tests
             Assert.Equal(12, Count("gv_allanime"));
             Phone.Scroll("gv_allanime");
             Assert.Equal(24, Count("gv_allanime"));
+            Phone.Scroll("gv_allanime");
+            Phone.Tap("ClearFilterBtn");
+            Phone.Scroll("gv_allanime");
+            Assert.Equal(24, Count("gv_allanime"));
 
             Phone.Tap("filter_genre");
             var list = Phone.Find<ListView>("filter_list");
@@ -157,6 +161,13 @@ namespace CysaVel.Tests
             bool Seen(int i) => grid.GetChildAt(i).FindViewById<ImageView>(Resource.Id.episode_issawed).Visibility == Android.Views.ViewStates.Visible;
             Assert.False(Seen(0));
             Assert.True(Seen(1));
+
+            Phone.Tap("btn_back");
+            Phone.Tap("btn_back");
+            Phone.Type("edit_search_anime", "город без имени");
+            Phone.Item("gv_allanime", 0);
+            Phone.Tap("btn_play");
+            Assert.Equal(1, Count("episodes_gridview"));
         }
 
         [Fact]
@@ -174,6 +185,11 @@ namespace CysaVel.Tests
             }
             Assert.Equal("RH", Phone.Find<Android.Views.View>("day4_data").BackgroundTintList?.ToString());
             Assert.Null(Phone.Find<Android.Views.View>("day3_data").BackgroundTintList);
+
+            Environment.SetEnvironmentVariable("API_DOMAIN", App.Domain + "/android");
+            Phone.Refresh("swiperefresh");
+            Online();
+            Assert.True(File.Exists(Path.Combine(Data, "cache", "Schedule.json")));
 
             Phone.Item("day1_Recycler", 0);
             Assert.StartsWith(App.Api.Titles.First(t => t.Ongoing && t.Weekday == 1).Title, Text("_RusTitle"));
@@ -233,6 +249,9 @@ namespace CysaVel.Tests
             Phone.Tap("quality_frame");
             Phone.Tap("btn720");
             Assert.Equal("720p", Text("user_quality"));
+            Phone.Tap("new_episodes");
+            Phone.Tap("btn_off");
+            Assert.Equal("720p", Text("user_quality"));
 
             Play("астроном");
             Assert.Equal("1 серия HD", Text("player_episode_title"));
@@ -263,6 +282,7 @@ namespace CysaVel.Tests
             finally { Console.SetError(stderr); }
             Assert.Contains("metrica: event Каталог", log.ToString());
             Assert.Contains("metrica: error Anime Info Loader", log.ToString());
+            Assert.DoesNotContain("metrica: error Episodes loader", log.ToString());
         }
 
         [Fact]
@@ -287,6 +307,8 @@ namespace CysaVel.Tests
             var card = Phone.Find<ImageView>("anime_horizontal_imageView");
             Assert.Equal("bitmap 4x4", card.Shows.ToString());
             SpinWait.SpinUntil(() => File.Exists(poster) && new FileInfo(poster).Length > 0, 5000);
+
+            Assert.False(new Functions.FileCache().SaveImageToCache(App.Domain.Replace("/android", "")));
 
             Phone.Tap("nav_profile");
             Assert.Equal("bitmap " + card.Width + "x" + card.Height, Phone.Find<ImageView>("anime_horizontal_imageView").Shows.ToString());

@@ -22,8 +22,32 @@ namespace CysaVel.Tests
         public void Day_sklon_declines_the_day_word_by_the_number()
         {
             var api = new api_class();
-            var words = new[] { "0", "1", "2", "4", "5", "9", "10", "11", "12", "21", "34" }.Select(api.Day_sklon);
-            Assert.Equal(new[] { "дней", "день", "дня", "дня", "дней", "дней", "дней", "день", "дней", "день", "дней" }, words);
+            var words = new[] { "0", "1", "2", "4", "5", "9", "10", "11", "12", "21", "22", "34", "111" }.Select(api.Day_sklon);
+            Assert.Equal(new[] { "дней", "день", "дня", "дня", "дней", "дней", "дней", "дней", "дней", "день", "дня", "дня", "дней" }, words);
+        }
+
+        [Fact]
+        public void A_recycled_similar_title_card_shows_the_year_and_type_of_the_title_bound_last()
+        {
+            Launch();
+            string poster = App.Domain.Replace("/android", "/posters/a1.png");
+            var similar = new List<SimilarAnimes>
+            {
+                new SimilarAnimes { title = "Первый", poster = poster, type = "ТВ", year = "2020" },
+                new SimilarAnimes { title = "Второй", poster = poster, type = "0", year = "" },
+                new SimilarAnimes { title = "Третий", poster = poster, type = "Фильм", year = "2021" },
+            };
+            var adapter = new AnimeInfoSimilarRecycler(similar);
+            AnimeInfoSimilarRecyclerViewHolder holder = null;
+            Phone.Do(() =>
+            {
+                holder = (AnimeInfoSimilarRecyclerViewHolder)adapter.OnCreateViewHolder(new AndroidX.RecyclerView.Widget.RecyclerView(Phone.Top), 0);
+                for (int i = 0; i < similar.Count; i++) adapter.OnBindViewHolder(holder, i);
+            });
+            Assert.Equal("2021 год", holder.year_text.Text);
+            Assert.Equal("Фильм", holder.type_text.Text);
+            Assert.Equal(Android.Views.ViewStates.Visible, holder.add_info_year.Visibility);
+            Assert.Equal(Android.Views.ViewStates.Visible, holder.add_info_type.Visibility);
         }
 
         [Fact]

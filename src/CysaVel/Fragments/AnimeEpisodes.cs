@@ -113,7 +113,7 @@ namespace CysaVel.Fragments
             _settings = PreferenceManager.GetDefaultSharedPreferences(Application.Context);
             token = _settings.GetString("registred_token", "");
 
-            LoadAnimeEpisodes();
+            CurrentEpisode = "false";
         }
         public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater1, Android.Views.ViewGroup container, Bundle savedInstanceState)
         {
@@ -180,6 +180,7 @@ namespace CysaVel.Fragments
             _btn720.Click += _btn720_Click;
             _btn1080.Click += _btn1080_Click;
 
+            timer?.Dispose();
             timer = new System.Threading.Timer((x) => UpdateView(), null, TimeSpan.FromMilliseconds(0), TimeSpan.FromMilliseconds(10));
 
             exo_next.Click += Exo_next_Click;
@@ -210,6 +211,7 @@ namespace CysaVel.Fragments
             }
 
             SetupEpisodesElements();
+            LoadAnimeEpisodes();
 
             return view;
         }

@@ -250,6 +250,7 @@ namespace CysaVel.Fragments
 
         private void updatequality(string quality)
         {
+            this.quality = quality;
             ISharedPreferencesEditor e = _settings.Edit();
             e.PutString("user_quality", quality);
             e.Apply();
