@@ -376,7 +376,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.anime_title = _AnimesLoader.Anime[e.Position].title;
                 fragmentTx.AddToBackStack("popular_" + _AnimesLoader.Anime[e.Position].id);
                 fragmentTx.Add(Resource.Id.frameLayout, aDifferentDetailsFrag);
-                fragmentTx.Commit();
+                fragmentTx.CommitAllowingStateLoss();
             }
             else
             {

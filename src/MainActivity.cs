@@ -83,7 +83,7 @@ namespace CysaVel
 				aDifferentDetailsFrag1.AnimeJson = AnimeJson;
 				aDifferentDetailsFrag1.anime_id = anime_id;
 				fragmentTx1.Add(Resource.Id.frameLayout, aDifferentDetailsFrag1);
-				fragmentTx1.Commit();
+				fragmentTx1.CommitAllowingStateLoss();
 			}
 		}
 

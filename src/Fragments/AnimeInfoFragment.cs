@@ -464,7 +464,7 @@ namespace CysaVel.Fragments
             aDifferentDetailsFrag.anime_title = Anime[position].title;
 
             fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
-            fragmentTx.Commit();
+            fragmentTx.CommitAllowingStateLoss();
             YandexMetrica.ReportEvent(Anime[position].title);
         }
         async void Btn_Play_Click(object sender, EventArgs e)
@@ -492,7 +492,7 @@ namespace CysaVel.Fragments
             AnimeEpisodes.anime_title = RusTitle.Text;
             AnimeEpisodes.jsonString = jsonString;
             fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
-            fragmentTx.Commit();
+            fragmentTx.CommitAllowingStateLoss();
         }
      
     }

@@ -276,7 +276,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.anime_title = Day1[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day1[e].anime_id.ToString());
                 fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
-                fragmentTx.Commit();
+                fragmentTx.CommitAllowingStateLoss();
             }
             else
             {
@@ -299,7 +299,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.anime_title = Day2[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day2[e].anime_id.ToString());
                 fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
-                fragmentTx.Commit();
+                fragmentTx.CommitAllowingStateLoss();
             }
             else
             {
@@ -322,7 +322,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.anime_title = Day3[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day3[e].anime_id.ToString());
                 fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
-                fragmentTx.Commit();
+                fragmentTx.CommitAllowingStateLoss();
             }
             else
             {
@@ -345,7 +345,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.anime_title = Day4[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day4[e].anime_id.ToString());
                 fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
-                fragmentTx.Commit();
+                fragmentTx.CommitAllowingStateLoss();
             }
             else
             {
@@ -368,7 +368,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.anime_title = Day5[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day5[e].anime_id.ToString());
                 fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
-                fragmentTx.Commit();
+                fragmentTx.CommitAllowingStateLoss();
             }
             else
             {
@@ -391,7 +391,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.anime_title = Day6[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day6[e].anime_id.ToString());
                 fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
-                fragmentTx.Commit();
+                fragmentTx.CommitAllowingStateLoss();
             }
             else
             {
@@ -414,7 +414,7 @@ namespace CysaVel.Fragments
                 aDifferentDetailsFrag.anime_title = Day7[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day7[e].anime_id.ToString());
                 fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
-                fragmentTx.Commit();
+                fragmentTx.CommitAllowingStateLoss();
             }
             else
             {

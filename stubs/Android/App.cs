@@ -181,6 +181,9 @@ namespace Android.App
             Phone.Current.Main.Enqueue(() => manager.Execute(this));
             return 0;
         }
+
+        // This host saves no activity state, so the commit is the same.
+        public int CommitAllowingStateLoss() => Commit();
     }
 
     public class FragmentManager : Java.Lang.Object

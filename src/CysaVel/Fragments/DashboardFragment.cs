@@ -389,7 +389,7 @@ namespace CysaVel
                 aDifferentDetailsFrag.AnimeJson = AnimeJson;
                 fragmentTx.AddToBackStack("rasp_" + Today[e].id);
                 fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
-                fragmentTx.Commit();
+                fragmentTx.CommitAllowingStateLoss();
                 YandexMetrica.ReportEvent(Today[e].title);
             }
             else
@@ -608,7 +608,7 @@ namespace CysaVel
                 aDifferentDetailsFrag.AnimeJson = AnimeJson;
                 fragmentTx.AddToBackStack("rasp_" + animeid);
                 fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
-                fragmentTx.Commit();
+                fragmentTx.CommitAllowingStateLoss();
                 YandexMetrica.ReportEvent(title);
             }
             else
