@@ -14,12 +14,12 @@ namespace CysaVel
 
     public class AnimeEpisodesAdapter : BaseAdapter<AnimeEpisodesCollection>
     {
-        private readonly List<AnimeEpisodesCollection> _mySimpleItemLoader;
+        private readonly List<AnimeEpisodesCollection> _episodes;
         private readonly Context _context;
         Functions.FileCache _cache = new Functions.FileCache();
-        public AnimeEpisodesAdapter(Context context, List<AnimeEpisodesCollection> mySimpleItemLoader)
+        public AnimeEpisodesAdapter(Context context, List<AnimeEpisodesCollection> episodes)
         {
-            this._context = context; _mySimpleItemLoader = mySimpleItemLoader;
+            this._context = context; _episodes = episodes;
         }
 
 
@@ -27,18 +27,18 @@ namespace CysaVel
         {
             try
             {
-                AnimeEpisodesCollection mySimpleItem = _mySimpleItemLoader[position];
+                AnimeEpisodesCollection episode = _episodes[position];
                 View row = null;
                 row = convertView ?? LayoutInflater.From(_context).Inflate(Resource.Layout.items_cardview_episodes, parent, false);
                 TextView episodeTitle = row.FindViewById<TextView>(Resource.Id.episode_text);
                 ImageView pePoster = row.FindViewById<ImageView>(Resource.Id.episode_img);
                 ImageView isSawed = row.FindViewById<ImageView>(Resource.Id.episode_issawed);
-                episodeTitle.Text = mySimpleItem.episodeTitle.Replace(" серия", "");
+                episodeTitle.Text = episode.episodeTitle.Replace(" серия", "");
 
-                if(mySimpleItem.is_saw== "Collapsed") { isSawed.Visibility = ViewStates.Gone; }
+                if(episode.is_saw== "Collapsed") { isSawed.Visibility = ViewStates.Gone; }
                 else { isSawed.Visibility = ViewStates.Visible; }
 
-                string screenshotFilename = System.IO.Path.Combine(FileSystem.CacheDirectory, mySimpleItem.screenshot.Split("/")[4]);
+                string screenshotFilename = System.IO.Path.Combine(FileSystem.CacheDirectory, episode.screenshot.Split("/")[4]);
                 if (System.IO.File.Exists(screenshotFilename))
                 {
                     Picasso.Get()
@@ -49,9 +49,9 @@ namespace CysaVel
                 else
                 {
                     Picasso.Get()
-                    .Load(mySimpleItem.screenshot)
+                    .Load(episode.screenshot)
                     .Placeholder(Resource.Drawable.error_default)
-                    .Into(new PicassoTarget(pePoster, mySimpleItem.screenshot.Split("/")[4], "screenshot"));
+                    .Into(new PicassoTarget(pePoster, episode.screenshot.Split("/")[4], "screenshot"));
                 }
 
                 return row;
@@ -65,12 +65,12 @@ namespace CysaVel
 
         public override int Count
         {
-            get { return _mySimpleItemLoader.Count; }
+            get { return _episodes.Count; }
         }
 
         public override AnimeEpisodesCollection this[int position]
         {
-            get { return _mySimpleItemLoader[position]; }
+            get { return _episodes[position]; }
         }
     }
 }

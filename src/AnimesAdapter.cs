@@ -15,11 +15,11 @@ namespace CysaVel
 {
     public class AnimesAdapter : BaseAdapter<AnimePopular>
     {
-        private readonly AnimesLoader _mySimpleItemLoader;
+        private readonly AnimesLoader _animesLoader;
         private readonly Context _context;
-        public AnimesAdapter(Context context, AnimesLoader mySimpleItemLoader)
+        public AnimesAdapter(Context context, AnimesLoader animesLoader)
         {
-            this._context = context; _mySimpleItemLoader = mySimpleItemLoader;
+            this._context = context; _animesLoader = animesLoader;
         }
 
 
@@ -28,7 +28,7 @@ namespace CysaVel
             try
             {
                 var cts = new CancellationTokenSource();
-                AnimePopular mySimpleItem = _mySimpleItemLoader.Anime[position];
+                AnimePopular anime = _animesLoader.Anime[position];
                 View row = null;
                 row = convertView ?? LayoutInflater.From(_context).Inflate(Resource.Layout.items_cardview, parent, false);
                 TextView name = row.FindViewById<TextView>(Resource.Id.anime_horizontal_title);
@@ -40,14 +40,14 @@ namespace CysaVel
 
                 picture.SetPadding(8, 2, 8, 2);                
 
-                name.Text = mySimpleItem.title;
-                category.Text = mySimpleItem.cats;
-                description.Text = mySimpleItem.description;
-                ratingText.Text = mySimpleItem.rating;
+                name.Text = anime.title;
+                category.Text = anime.cats;
+                description.Text = anime.description;
+                ratingText.Text = anime.rating;
 
                 description.SetMaxLines(4);
 
-                String filename = System.IO.Path.Combine(FileSystem.CacheDirectory, mySimpleItem.poster.Split("/")[4]);
+                String filename = System.IO.Path.Combine(FileSystem.CacheDirectory, anime.poster.Split("/")[4]);
                 if (System.IO.File.Exists(filename))
                 {
                     Picasso.Get()
@@ -58,9 +58,9 @@ namespace CysaVel
                 else
                 {
                     Picasso.Get()
-                    .Load(mySimpleItem.poster)
+                    .Load(anime.poster)
                     .Placeholder(Resource.Drawable.item)
-                    .Into(new PicassoTarget(picture, mySimpleItem.poster.Split("/")[4],"poster"));
+                    .Into(new PicassoTarget(picture, anime.poster.Split("/")[4],"poster"));
 
                 }
 
@@ -75,12 +75,12 @@ namespace CysaVel
 
         public override int Count
         {
-            get { return _mySimpleItemLoader.Anime.Count; }
+            get { return _animesLoader.Anime.Count; }
         }
 
         public override AnimePopular this[int position]
         {
-            get { return _mySimpleItemLoader.Anime[position]; }
+            get { return _animesLoader.Anime[position]; }
         }
     }
 

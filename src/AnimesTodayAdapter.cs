@@ -34,19 +34,19 @@ namespace CysaVel
     public class AnimesTodayAdapter : RecyclerView.Adapter
     {
         public event EventHandler<int> ItemClick;
-        private List<AnimeToday> _similar;
+        private List<AnimeToday> _today;
 
         FileCache _cache = new FileCache();
 
-        public AnimesTodayAdapter(List<AnimeToday> similar)
+        public AnimesTodayAdapter(List<AnimeToday> today)
         {
-            _similar = similar;
+            _today = today;
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             var viewHolder = holder as AnimeTodayViewHolder;
-            var item = _similar[position];
+            var item = _today[position];
 
             viewHolder.title.Text = item.title;
 
@@ -69,7 +69,7 @@ namespace CysaVel
 
         public override int ItemCount
         {
-            get { return _similar.Count; }
+            get { return _today.Count; }
         }
 
         void OnClick(int position)

@@ -245,8 +245,8 @@ namespace CysaVel
                 {
                     MainActivity.main_fragment = "";
                     FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                    Fragments.AutorisationFragment aDifferentDetailsFrag = new Fragments.AutorisationFragment();
-                    fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+                    Fragments.AutorisationFragment autorisationFragment = new Fragments.AutorisationFragment();
+                    fragmentTx.Replace(Resource.Id.frameLayout, autorisationFragment);
                     fragmentTx.Commit();
                 }
                 else
@@ -325,8 +325,8 @@ namespace CysaVel
             {
                 MainActivity.main_fragment = "";
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                Fragments.ProfileFragment aDifferentDetailsFrag = new Fragments.ProfileFragment();
-                fragmentTx.Add(Resource.Id.frameLayout, aDifferentDetailsFrag);
+                Fragments.ProfileFragment profileFragment = new Fragments.ProfileFragment();
+                fragmentTx.Add(Resource.Id.frameLayout, profileFragment);
                 fragmentTx.Commit();
             }
             else
@@ -335,8 +335,8 @@ namespace CysaVel
                 {
                     MainActivity.main_fragment = "";
                     FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                    Fragments.AutorisationFragment aDifferentDetailsFrag = new Fragments.AutorisationFragment();
-                    fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+                    Fragments.AutorisationFragment autorisationFragment = new Fragments.AutorisationFragment();
+                    fragmentTx.Replace(Resource.Id.frameLayout, autorisationFragment);
                     fragmentTx.Commit();
                     YandexMetrica.ReportEvent("Профиль");
                 }
@@ -381,14 +381,14 @@ namespace CysaVel
             {
                 MainActivity.main_fragment = "";
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                Fragments.AnimeInfoFragment aDifferentDetailsFrag = new Fragments.AnimeInfoFragment();
-                aDifferentDetailsFrag.anime_id = Today[e].id;
-                aDifferentDetailsFrag.anime_title = Today[e].title;
-                aDifferentDetailsFrag.SimilarJson = await api.GetAsync(api.GetApiDomain() + "/similar_anime/" + Today[e].id);
+                Fragments.AnimeInfoFragment animeInfoFragment = new Fragments.AnimeInfoFragment();
+                animeInfoFragment.anime_id = Today[e].id;
+                animeInfoFragment.anime_title = Today[e].title;
+                animeInfoFragment.SimilarJson = await api.GetAsync(api.GetApiDomain() + "/similar_anime/" + Today[e].id);
                 var AnimeJson = await api.LoadAnimeData(Today[e].id);
-                aDifferentDetailsFrag.AnimeJson = AnimeJson;
+                animeInfoFragment.AnimeJson = AnimeJson;
                 fragmentTx.AddToBackStack("rasp_" + Today[e].id);
-                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, animeInfoFragment);
                 fragmentTx.CommitAllowingStateLoss();
                 YandexMetrica.ReportEvent(Today[e].title);
             }
@@ -601,13 +601,13 @@ namespace CysaVel
             {
                 MainActivity.main_fragment = "";
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                Fragments.AnimeInfoFragment aDifferentDetailsFrag = new Fragments.AnimeInfoFragment();
-                aDifferentDetailsFrag.anime_id = animeid;
-                aDifferentDetailsFrag.anime_title = title;
+                Fragments.AnimeInfoFragment animeInfoFragment = new Fragments.AnimeInfoFragment();
+                animeInfoFragment.anime_id = animeid;
+                animeInfoFragment.anime_title = title;
                 var AnimeJson = await api.LoadAnimeData(animeid);
-                aDifferentDetailsFrag.AnimeJson = AnimeJson;
+                animeInfoFragment.AnimeJson = AnimeJson;
                 fragmentTx.AddToBackStack("rasp_" + animeid);
-                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, animeInfoFragment);
                 fragmentTx.CommitAllowingStateLoss();
                 YandexMetrica.ReportEvent(title);
             }

@@ -9,28 +9,28 @@ namespace CysaVel
     public class EpisodesAdapter : RecyclerView.Adapter
     {
         public event System.EventHandler<int> ItemClick;
-        List<NewEpisodes> _similar;
-        public EpisodesAdapter(List<NewEpisodes> similar)
+        List<NewEpisodes> _episodes;
+        public EpisodesAdapter(List<NewEpisodes> episodes)
         {
-            _similar = similar;
+            _episodes = episodes;
         }
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
-            var simVH = holder as EpisodesNewVerticalViewHolder;
-            var animeItem =_similar[position];
-            simVH.episode_horisontal_imgThumbnail.SetPadding(8, 2, 8, 2);
+            var viewHolder = holder as EpisodesNewVerticalViewHolder;
+            var animeItem =_episodes[position];
+            viewHolder.episode_horisontal_imgThumbnail.SetPadding(8, 2, 8, 2);
 
-            simVH.episode_horisontal_DisplayName.Text = animeItem.animeTitle;
-            simVH.episode_horisontal_label_epcount.Text = animeItem.ep_number.Split("/")[0];
-            simVH.episode_horisontal_label_eptotal.Text = animeItem.ep_number.Split("/")[1];
+            viewHolder.episode_horisontal_DisplayName.Text = animeItem.animeTitle;
+            viewHolder.episode_horisontal_label_epcount.Text = animeItem.ep_number.Split("/")[0];
+            viewHolder.episode_horisontal_label_eptotal.Text = animeItem.ep_number.Split("/")[1];
 
-            if (animeItem.is_saw == "Collapsed") { simVH.episode_horisontal_issaw.Visibility = ViewStates.Gone; }
-            else { simVH.episode_horisontal_issaw.Visibility = ViewStates.Visible; }
+            if (animeItem.is_saw == "Collapsed") { viewHolder.episode_horisontal_issaw.Visibility = ViewStates.Gone; }
+            else { viewHolder.episode_horisontal_issaw.Visibility = ViewStates.Visible; }
 
             Picasso.Get()
 .Load(animeItem.screenshot)
 .Placeholder(Resource.Drawable.error_default)
-.Into(simVH.episode_horisontal_imgThumbnail);
+.Into(viewHolder.episode_horisontal_imgThumbnail);
 
 
         }
@@ -47,7 +47,7 @@ namespace CysaVel
         {
             get
             {
-                return _similar.Count;
+                return _episodes.Count;
             }
         }
         void OnClick(int position)

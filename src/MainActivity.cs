@@ -51,9 +51,9 @@ namespace CysaVel
 			no_internet_layout = FindViewById<RelativeLayout>(Resource.Id.no_internet_layout);
 
 			Android.App.FragmentTransaction fragmentTx = this.FragmentManager.BeginTransaction();
-			DashboardFragment aDifferentDetailsFrag = new DashboardFragment();
+			DashboardFragment dashboardFragment = new DashboardFragment();
 			fragmentTx.AddToBackStack("main");
-			fragmentTx.Add(Resource.Id.frameLayout, aDifferentDetailsFrag, "main");
+			fragmentTx.Add(Resource.Id.frameLayout, dashboardFragment, "main");
 			fragmentTx.Commit();
 			YandexMetricaConfig config = YandexMetricaConfig.NewConfigBuilder("YOUR_APPMETRICA_API_KEY").Build();
 			YandexMetrica.Activate(this, config);
@@ -77,12 +77,12 @@ namespace CysaVel
 				main_fragment = "intent";
 
 				Android.App.FragmentTransaction fragmentTx1 = this.FragmentManager.BeginTransaction();
-				AnimeInfoFragment aDifferentDetailsFrag1 = new AnimeInfoFragment();
+				AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
 
 				string AnimeJson = await api.LoadAnimeData(anime_id);
-				aDifferentDetailsFrag1.AnimeJson = AnimeJson;
-				aDifferentDetailsFrag1.anime_id = anime_id;
-				fragmentTx1.Add(Resource.Id.frameLayout, aDifferentDetailsFrag1);
+				animeInfoFragment.AnimeJson = AnimeJson;
+				animeInfoFragment.anime_id = anime_id;
+				fragmentTx1.Add(Resource.Id.frameLayout, animeInfoFragment);
 				fragmentTx1.CommitAllowingStateLoss();
 			}
 		}
@@ -159,8 +159,8 @@ namespace CysaVel
 					CollectionFragment.ResetFilter();
 					main_fragment = "main";
 					Android.App.FragmentTransaction fragmentTx = this.FragmentManager.BeginTransaction();
-					DashboardFragment aDifferentDetailsFrag = new DashboardFragment();
-					fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+					DashboardFragment dashboardFragment = new DashboardFragment();
+					fragmentTx.Replace(Resource.Id.frameLayout, dashboardFragment);
 					fragmentTx.Commit();
 					break;
 				case Resource.Id.nav_profile:
@@ -176,9 +176,9 @@ namespace CysaVel
 					main_fragment = "nav_profile";
 					ignore_history = false;
 					Android.App.FragmentTransaction fragmentTx1 = this.FragmentManager.BeginTransaction();
-					CollectionFragment aDifferentDetailsFrag1 = new CollectionFragment();
+					CollectionFragment collectionFragment = new CollectionFragment();
 					fragmentTx1.AddToBackStack("nav_collection");
-					fragmentTx1.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag1);
+					fragmentTx1.Replace(Resource.Id.frameLayout, collectionFragment);
 					fragmentTx1.Commit();
 					break;
 				case Resource.Id.nav_settings:
@@ -187,9 +187,9 @@ namespace CysaVel
 					main_fragment = "nav_settings";
 					ignore_history = false;
 					Android.App.FragmentTransaction fragmentTx2 = this.FragmentManager.BeginTransaction();
-					SettingsFragment aDifferentDetailsFrag2 = new SettingsFragment();
+					SettingsFragment settingsFragment = new SettingsFragment();
 					fragmentTx2.AddToBackStack("EpisodesNew");
-					fragmentTx2.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag2);
+					fragmentTx2.Replace(Resource.Id.frameLayout, settingsFragment);
 					fragmentTx2.Commit();
 					break;
 				case Resource.Id.nav_schedule:
@@ -198,9 +198,9 @@ namespace CysaVel
 					main_fragment = "nav_schedule";
 					ignore_history = false;
 					Android.App.FragmentTransaction fragmentTx3 = this.FragmentManager.BeginTransaction();
-					ScheduleFragment aDifferentDetailsFrag3 = new ScheduleFragment();
+					ScheduleFragment scheduleFragment = new ScheduleFragment();
 					fragmentTx3.AddToBackStack("ScheduleFragment");
-					fragmentTx3.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag3);
+					fragmentTx3.Replace(Resource.Id.frameLayout, scheduleFragment);
 					fragmentTx3.Commit();
 					break;
 			}

@@ -16,13 +16,13 @@ namespace CysaVel
     public class PicassoTarget : Java.Lang.Object, ITarget
     {
         private ImageView _target;
-        private string _url;
+        private string _fileName;
         private string _type;
 
-        public PicassoTarget(ImageView target, string url, string type)
+        public PicassoTarget(ImageView target, string fileName, string type)
         {
             _target = target;
-            _url = url;
+            _fileName = fileName;
             _type = type;
         }
 
@@ -38,7 +38,7 @@ namespace CysaVel
         {
         }
 
-        public void OnBitmapFailed(Java.Lang.Exception errorDrawable, Drawable p1)
+        public void OnBitmapFailed(Java.Lang.Exception e, Drawable errorDrawable)
         {
         }
 
@@ -53,7 +53,7 @@ namespace CysaVel
             Task.Run(async () =>
             {
                 var resized = Bitmap.CreateScaledBitmap(bitmap, width, height, true);
-                var filePath = System.IO.Path.Combine(FileSystem.CacheDirectory, _url);
+                var filePath = System.IO.Path.Combine(FileSystem.CacheDirectory, _fileName);
                 using var stream = new FileStream(filePath, FileMode.Create);
 
                 await resized.CompressAsync(Bitmap.CompressFormat.Jpeg, 80, stream);

@@ -28,18 +28,18 @@ namespace CysaVel
     public class ScheduleAdapter : RecyclerView.Adapter
     {
         public event EventHandler<int> ItemClick;
-        private List<ScheduleCollection> _similar;
+        private List<ScheduleCollection> _schedule;
 
-        public ScheduleAdapter(List<ScheduleCollection> similar)
+        public ScheduleAdapter(List<ScheduleCollection> schedule)
         {
-            _similar = similar;
+            _schedule = schedule;
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             var context = holder.ItemView.Context;
             var viewHolder = holder as ScheduleViewHolder;
-            var item = _similar[position];
+            var item = _schedule[position];
             viewHolder.anime_text.Text = item.AnimeTitle;
             viewHolder.anime_time.Text = item.AnimeTime;
 
@@ -67,7 +67,7 @@ namespace CysaVel
 
         public override int ItemCount
         {
-            get { return _similar.Count; }
+            get { return _schedule.Count; }
         }
 
         void OnClick(int position)

@@ -17,16 +17,16 @@ namespace CysaVel
     {
         public TextView tvDisplayName { get; private set; }
         public ImageView imgThumbail { get; private set; }
-        public TextView tvDayName { get; private set; }
-        public TextView AnimeViews { get; private set; }
+        public TextView tvYear { get; private set; }
+        public TextView AnimeType { get; private set; }
         public TextView AnimeEpisodes { get; private set; }
 
         public SimilarViewHolder(View itemView, Action<int> listener) : base(itemView)
         {
             tvDisplayName = itemView.FindViewById<TextView>(Resource.Id.anime_horizontal_title);
             imgThumbail = itemView.FindViewById<ImageView>(Resource.Id.anime_horizontal_imageView);
-            tvDayName = itemView.FindViewById<TextView>(Resource.Id.anime_horizontal_year);
-            AnimeViews = itemView.FindViewById<TextView>(Resource.Id.anime_horizontal_type);
+            tvYear = itemView.FindViewById<TextView>(Resource.Id.anime_horizontal_year);
+            AnimeType = itemView.FindViewById<TextView>(Resource.Id.anime_horizontal_type);
             AnimeEpisodes = itemView.FindViewById<TextView>(Resource.Id.anime_horizontal_episodes);
             itemView.Click += (sender, e) => listener(base.LayoutPosition);
         }

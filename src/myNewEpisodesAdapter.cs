@@ -31,17 +31,17 @@ namespace CysaVel
     public class myNewEpisodesAdapter : RecyclerView.Adapter
     {
         public event EventHandler<int> ItemClick;
-        private List<NewEpisodes> _similar;
+        private List<NewEpisodes> _episodes;
 
-        public myNewEpisodesAdapter(List<NewEpisodes> similar)
+        public myNewEpisodesAdapter(List<NewEpisodes> episodes)
         {
-            _similar = similar;
+            _episodes = episodes;
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             var viewHolder = holder as EpisodesNewHorisontalViewHolder;
-            var item = _similar[position];
+            var item = _episodes[position];
 
             viewHolder.imgThumbnail.SetPadding(8, 2, 8, 2);
 
@@ -63,7 +63,7 @@ namespace CysaVel
 
         public override int ItemCount
         {
-            get { return _similar.Count; }
+            get { return _episodes.Count; }
         }
 
         void OnClick(int position)

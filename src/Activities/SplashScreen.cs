@@ -45,12 +45,12 @@ namespace CysaVel
 			SetContentView(Resource.Layout.splash_screen);
 			SetTheme(Resource.Style.AppTheme_NoActionBar_Fullscreen);
 			Task mywork = new Task(() => {
-				SimulateStartup();
+				Startup();
 			});
 			mywork.Start();
 		}
 
-		async void SimulateStartup()
+		async void Startup()
 		{
 			CreateNotificationChannel();
 			_settings = PreferenceManager.GetDefaultSharedPreferences(Application.Context);

@@ -115,10 +115,10 @@ namespace CysaVel.Fragments
 
             CurrentEpisode = "false";
         }
-        public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater1, Android.Views.ViewGroup container, Bundle savedInstanceState)
+        public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Bundle savedInstanceState)
         {
             _context = container.Context;
-            view = inflater1.Inflate(Resource.Layout.episodes_page, container, false);
+            view = inflater.Inflate(Resource.Layout.episodes_page, container, false);
 
             Activity.Window.SetStatusBarColor(Resources.GetColor(Resource.Color.colorPrimaryDark));
 
@@ -729,7 +729,7 @@ namespace CysaVel.Fragments
                 IsNextEpisodeAvailable = false;
             }
 
-            var q = "";
+            var qualitySuffix = "";
 
             user_quality = quality;
 
@@ -739,7 +739,7 @@ namespace CysaVel.Fragments
                     _icon480.Visibility = ViewStates.Visible;
                     _icon720.Visibility = ViewStates.Gone;
                     _icon1080.Visibility = ViewStates.Gone;
-                    q = "";
+                    qualitySuffix = "";
                     CurrentQuality = "480";
                     break;
 
@@ -747,7 +747,7 @@ namespace CysaVel.Fragments
                     _icon480.Visibility = ViewStates.Gone;
                     _icon720.Visibility = ViewStates.Visible;
                     _icon1080.Visibility = ViewStates.Gone;
-                    q = " HD";
+                    qualitySuffix = " HD";
                     CurrentQuality = "720";
                     break;
 
@@ -755,7 +755,7 @@ namespace CysaVel.Fragments
                     _icon480.Visibility = ViewStates.Gone;
                     _icon720.Visibility = ViewStates.Gone;
                     _icon1080.Visibility = ViewStates.Visible;
-                    q = " FHD";
+                    qualitySuffix = " FHD";
                     CurrentQuality = "1080";
                     break;
 
@@ -763,7 +763,7 @@ namespace CysaVel.Fragments
                     _icon480.Visibility = ViewStates.Visible;
                     _icon720.Visibility = ViewStates.Gone;
                     _icon1080.Visibility = ViewStates.Gone;
-                    q = "";
+                    qualitySuffix = "";
                     CurrentQuality = "480";
                     break;
             }
@@ -779,7 +779,7 @@ namespace CysaVel.Fragments
             player.SetMediaItem(MediaItem.FromUri(VideoUrl));
             player.Prepare();
 
-            _player_episode_title.Text = current_video.episodeTitle + q;
+            _player_episode_title.Text = current_video.episodeTitle + qualitySuffix;
 
             if (position > 0)
             {
@@ -789,7 +789,7 @@ namespace CysaVel.Fragments
 
             IsNextEpisodeToStart = false;
 
-            YandexMetrica.ReportEvent(_player_anime_title.Text + ": " + _player_episode_title.Text + q);
+            YandexMetrica.ReportEvent(_player_anime_title.Text + ": " + _player_episode_title.Text + qualitySuffix);
 
             IsPlaying = true;
             Activity.Window.AddFlags(WindowManagerFlags.KeepScreenOn);

@@ -455,15 +455,15 @@ namespace CysaVel.Fragments
             }
             MainActivity.main_fragment = "";
             FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-            AnimeInfoFragment aDifferentDetailsFrag = new AnimeInfoFragment();
+            AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
 
             fragmentTx.AddToBackStack("rasp_" + Anime[position].id);
             string AnimeJson = await api.LoadAnimeData(Anime[position].id);
-            aDifferentDetailsFrag.AnimeJson = AnimeJson;
-            aDifferentDetailsFrag.anime_id = Anime[position].id;
-            aDifferentDetailsFrag.anime_title = Anime[position].title;
+            animeInfoFragment.AnimeJson = AnimeJson;
+            animeInfoFragment.anime_id = Anime[position].id;
+            animeInfoFragment.anime_title = Anime[position].title;
 
-            fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+            fragmentTx.Replace(Resource.Id.frameLayout, animeInfoFragment);
             fragmentTx.CommitAllowingStateLoss();
             YandexMetrica.ReportEvent(Anime[position].title);
         }
@@ -476,7 +476,7 @@ namespace CysaVel.Fragments
             }
             MainActivity.main_fragment = "";
             FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-            AnimeEpisodes aDifferentDetailsFrag = new AnimeEpisodes();
+            AnimeEpisodes animeEpisodes = new AnimeEpisodes();
             string jsonString;
             if (_settings.GetString("registred_token", "") == "")
             {
@@ -491,7 +491,7 @@ namespace CysaVel.Fragments
             AnimeEpisodes.anime_id = anime_id;
             AnimeEpisodes.anime_title = RusTitle.Text;
             AnimeEpisodes.jsonString = jsonString;
-            fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+            fragmentTx.Replace(Resource.Id.frameLayout, animeEpisodes);
             fragmentTx.CommitAllowingStateLoss();
         }
      

@@ -369,13 +369,13 @@ namespace CysaVel.Fragments
             {
                 YandexMetrica.ReportEvent(_AnimesLoader.Anime[e.Position].title);
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                AnimeInfoFragment aDifferentDetailsFrag = new AnimeInfoFragment();
+                AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
                 string AnimeJson = await api.LoadAnimeData(_AnimesLoader.Anime[e.Position].id);
-                aDifferentDetailsFrag.AnimeJson = AnimeJson;
-                aDifferentDetailsFrag.anime_id = _AnimesLoader.Anime[e.Position].id;
-                aDifferentDetailsFrag.anime_title = _AnimesLoader.Anime[e.Position].title;
+                animeInfoFragment.AnimeJson = AnimeJson;
+                animeInfoFragment.anime_id = _AnimesLoader.Anime[e.Position].id;
+                animeInfoFragment.anime_title = _AnimesLoader.Anime[e.Position].title;
                 fragmentTx.AddToBackStack("popular_" + _AnimesLoader.Anime[e.Position].id);
-                fragmentTx.Add(Resource.Id.frameLayout, aDifferentDetailsFrag);
+                fragmentTx.Add(Resource.Id.frameLayout, animeInfoFragment);
                 fragmentTx.CommitAllowingStateLoss();
             }
             else

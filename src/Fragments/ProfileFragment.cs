@@ -126,8 +126,8 @@ namespace CysaVel.Fragments
             {
                 MainActivity.main_fragment = "";
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                AutorisationFragment AutorisationFragm = new AutorisationFragment();
-                fragmentTx.Add(Resource.Id.frameLayout, AutorisationFragm);
+                AutorisationFragment autorisationFragment = new AutorisationFragment();
+                fragmentTx.Add(Resource.Id.frameLayout, autorisationFragment);
                 fragmentTx.Commit();
             }
         }

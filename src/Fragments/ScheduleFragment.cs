@@ -270,12 +270,12 @@ namespace CysaVel.Fragments
                 YandexMetrica.ReportEvent(Day1[e].AnimeTitle);
 
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                AnimeInfoFragment aDifferentDetailsFrag = new AnimeInfoFragment();
-                aDifferentDetailsFrag.AnimeJson = await api.LoadAnimeData(Day1[e].anime_id.ToString());
-                aDifferentDetailsFrag.anime_id = Day1[e].anime_id.ToString();
-                aDifferentDetailsFrag.anime_title = Day1[e].AnimeTitle;
+                AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
+                animeInfoFragment.AnimeJson = await api.LoadAnimeData(Day1[e].anime_id.ToString());
+                animeInfoFragment.anime_id = Day1[e].anime_id.ToString();
+                animeInfoFragment.anime_title = Day1[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day1[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, animeInfoFragment);
                 fragmentTx.CommitAllowingStateLoss();
             }
             else
@@ -293,12 +293,12 @@ namespace CysaVel.Fragments
                 YandexMetrica.ReportEvent(Day2[e].AnimeTitle);
 
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                AnimeInfoFragment aDifferentDetailsFrag = new AnimeInfoFragment();
-                aDifferentDetailsFrag.AnimeJson = await api.LoadAnimeData(Day2[e].anime_id.ToString());
-                aDifferentDetailsFrag.anime_id = Day2[e].anime_id.ToString();
-                aDifferentDetailsFrag.anime_title = Day2[e].AnimeTitle;
+                AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
+                animeInfoFragment.AnimeJson = await api.LoadAnimeData(Day2[e].anime_id.ToString());
+                animeInfoFragment.anime_id = Day2[e].anime_id.ToString();
+                animeInfoFragment.anime_title = Day2[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day2[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, animeInfoFragment);
                 fragmentTx.CommitAllowingStateLoss();
             }
             else
@@ -316,12 +316,12 @@ namespace CysaVel.Fragments
                 YandexMetrica.ReportEvent(Day3[e].AnimeTitle);
 
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                AnimeInfoFragment aDifferentDetailsFrag = new AnimeInfoFragment();
-                aDifferentDetailsFrag.anime_id = Day3[e].anime_id.ToString();
-                aDifferentDetailsFrag.AnimeJson = await api.LoadAnimeData(Day3[e].anime_id.ToString());
-                aDifferentDetailsFrag.anime_title = Day3[e].AnimeTitle;
+                AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
+                animeInfoFragment.anime_id = Day3[e].anime_id.ToString();
+                animeInfoFragment.AnimeJson = await api.LoadAnimeData(Day3[e].anime_id.ToString());
+                animeInfoFragment.anime_title = Day3[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day3[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, animeInfoFragment);
                 fragmentTx.CommitAllowingStateLoss();
             }
             else
@@ -339,12 +339,12 @@ namespace CysaVel.Fragments
                 YandexMetrica.ReportEvent(Day4[e].AnimeTitle);
 
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                AnimeInfoFragment aDifferentDetailsFrag = new AnimeInfoFragment();
-                aDifferentDetailsFrag.anime_id = Day4[e].anime_id.ToString();
-                aDifferentDetailsFrag.AnimeJson = await api.LoadAnimeData(Day4[e].anime_id.ToString());
-                aDifferentDetailsFrag.anime_title = Day4[e].AnimeTitle;
+                AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
+                animeInfoFragment.anime_id = Day4[e].anime_id.ToString();
+                animeInfoFragment.AnimeJson = await api.LoadAnimeData(Day4[e].anime_id.ToString());
+                animeInfoFragment.anime_title = Day4[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day4[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, animeInfoFragment);
                 fragmentTx.CommitAllowingStateLoss();
             }
             else
@@ -362,12 +362,12 @@ namespace CysaVel.Fragments
                 YandexMetrica.ReportEvent(Day5[e].AnimeTitle);
 
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                AnimeInfoFragment aDifferentDetailsFrag = new AnimeInfoFragment();
-                aDifferentDetailsFrag.AnimeJson = await api.LoadAnimeData(Day5[e].anime_id.ToString());
-                aDifferentDetailsFrag.anime_id = Day5[e].anime_id.ToString();
-                aDifferentDetailsFrag.anime_title = Day5[e].AnimeTitle;
+                AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
+                animeInfoFragment.AnimeJson = await api.LoadAnimeData(Day5[e].anime_id.ToString());
+                animeInfoFragment.anime_id = Day5[e].anime_id.ToString();
+                animeInfoFragment.anime_title = Day5[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day5[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, animeInfoFragment);
                 fragmentTx.CommitAllowingStateLoss();
             }
             else
@@ -385,12 +385,12 @@ namespace CysaVel.Fragments
                 YandexMetrica.ReportEvent(Day6[e].AnimeTitle);
 
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                AnimeInfoFragment aDifferentDetailsFrag = new AnimeInfoFragment();
-                aDifferentDetailsFrag.anime_id = Day6[e].anime_id.ToString();
-                aDifferentDetailsFrag.AnimeJson = await api.LoadAnimeData(Day6[e].anime_id.ToString());
-                aDifferentDetailsFrag.anime_title = Day6[e].AnimeTitle;
+                AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
+                animeInfoFragment.anime_id = Day6[e].anime_id.ToString();
+                animeInfoFragment.AnimeJson = await api.LoadAnimeData(Day6[e].anime_id.ToString());
+                animeInfoFragment.anime_title = Day6[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day6[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, animeInfoFragment);
                 fragmentTx.CommitAllowingStateLoss();
             }
             else
@@ -408,12 +408,12 @@ namespace CysaVel.Fragments
                 YandexMetrica.ReportEvent(Day7[e].AnimeTitle);
 
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
-                AnimeInfoFragment aDifferentDetailsFrag = new AnimeInfoFragment();
-                aDifferentDetailsFrag.anime_id = Day7[e].anime_id.ToString();
-                aDifferentDetailsFrag.AnimeJson = await api.LoadAnimeData(Day7[e].anime_id.ToString());
-                aDifferentDetailsFrag.anime_title = Day7[e].AnimeTitle;
+                AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
+                animeInfoFragment.anime_id = Day7[e].anime_id.ToString();
+                animeInfoFragment.AnimeJson = await api.LoadAnimeData(Day7[e].anime_id.ToString());
+                animeInfoFragment.anime_title = Day7[e].AnimeTitle;
                 fragmentTx.AddToBackStack("rasp_" + Day7[e].anime_id.ToString());
-                fragmentTx.Replace(Resource.Id.frameLayout, aDifferentDetailsFrag);
+                fragmentTx.Replace(Resource.Id.frameLayout, animeInfoFragment);
                 fragmentTx.CommitAllowingStateLoss();
             }
             else
