@@ -28,8 +28,7 @@ namespace CysaVel
             try
             {
                 AnimeEpisodesCollection episode = _episodes[position];
-                View row = null;
-                row = convertView ?? LayoutInflater.From(_context).Inflate(Resource.Layout.items_cardview_episodes, parent, false);
+                View row = convertView ?? LayoutInflater.From(_context).Inflate(Resource.Layout.items_cardview_episodes, parent, false);
                 TextView episodeTitle = row.FindViewById<TextView>(Resource.Id.episode_text);
                 ImageView pePoster = row.FindViewById<ImageView>(Resource.Id.episode_img);
                 ImageView isSawed = row.FindViewById<ImageView>(Resource.Id.episode_issawed);

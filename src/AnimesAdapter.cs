@@ -27,10 +27,8 @@ namespace CysaVel
         {
             try
             {
-                var cts = new CancellationTokenSource();
                 AnimePopular anime = _animesLoader.Anime[position];
-                View row = null;
-                row = convertView ?? LayoutInflater.From(_context).Inflate(Resource.Layout.items_cardview, parent, false);
+                View row = convertView ?? LayoutInflater.From(_context).Inflate(Resource.Layout.items_cardview, parent, false);
                 TextView name = row.FindViewById<TextView>(Resource.Id.anime_horizontal_title);
                 ImageView picture = row.FindViewById<ImageView>(Resource.Id.anime_horizontal_imageView);
                 TextView category = row.FindViewById<TextView>(Resource.Id.anime_horizontal_catagories);

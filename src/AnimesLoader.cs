@@ -69,8 +69,6 @@ namespace CysaVel
                         case "data":
                             foreach (JObject anime_info in item.Values())
                             {
-                                string poster_url = poster_link + (string)anime_info["poster"];
-
                                 Anime.Add(new AnimePopular
                                 {
                                     title = (string)anime_info["title"],

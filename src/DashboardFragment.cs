@@ -385,8 +385,7 @@ namespace CysaVel
                 animeInfoFragment.anime_id = Today[e].id;
                 animeInfoFragment.anime_title = Today[e].title;
                 animeInfoFragment.SimilarJson = await api.GetAsync(api.GetApiDomain() + "/similar_anime/" + Today[e].id);
-                var AnimeJson = await api.LoadAnimeData(Today[e].id);
-                animeInfoFragment.AnimeJson = AnimeJson;
+                animeInfoFragment.AnimeJson = await api.LoadAnimeData(Today[e].id);
                 fragmentTx.AddToBackStack("rasp_" + Today[e].id);
                 fragmentTx.Replace(Resource.Id.frameLayout, animeInfoFragment);
                 fragmentTx.CommitAllowingStateLoss();
@@ -604,8 +603,7 @@ namespace CysaVel
                 Fragments.AnimeInfoFragment animeInfoFragment = new Fragments.AnimeInfoFragment();
                 animeInfoFragment.anime_id = animeid;
                 animeInfoFragment.anime_title = title;
-                var AnimeJson = await api.LoadAnimeData(animeid);
-                animeInfoFragment.AnimeJson = AnimeJson;
+                animeInfoFragment.AnimeJson = await api.LoadAnimeData(animeid);
                 fragmentTx.AddToBackStack("rasp_" + animeid);
                 fragmentTx.Replace(Resource.Id.frameLayout, animeInfoFragment);
                 fragmentTx.CommitAllowingStateLoss();
@@ -630,7 +628,7 @@ namespace CysaVel
                 List<JToken> tokens = json.Children().ToList();
                 foreach (JProperty item in tokens)
                 {
-                    var pageName = item.CreateReader();
+                    item.CreateReader();
                     switch (item.Name)
                     {
                         case "information":
@@ -652,7 +650,6 @@ namespace CysaVel
                         case "last_updated":
                             foreach (JObject q in item.Values())
                             {
-                                var poster = poster_link + (string)q["poster"];
                                 LastUpdates.Add(new AnimePopular
                                 {
                                     title = (string)q["title"],
@@ -678,7 +675,6 @@ namespace CysaVel
                         case "anonces":
                             foreach (JObject q in item.Values())
                             {
-                                var poster = poster_link + (string)q["poster"];
                                 Anonces.Add(new AnimePopular
                                 {
                                     title = (string)q["title"],
@@ -703,7 +699,6 @@ namespace CysaVel
                         case "ongoings":
                             foreach (JObject q in item.Values())
                             {
-                                var poster = poster_link + (string)q["poster"];
                                 Ongoings.Add(new AnimePopular
                                 {
                                     title = (string)q["title"],
@@ -728,7 +723,6 @@ namespace CysaVel
                         case "favorites":
                             foreach (JObject q in item.Values())
                             {
-                                var poster = poster_link + (string)q["poster"];
                                 Favorites.Add(new AnimePopular
                                 {
                                     title = (string)q["title"],
@@ -753,7 +747,6 @@ namespace CysaVel
                         case "today":
                             foreach (JObject q in item.Values())
                             {
-                                var poster = poster_link + (string)q["poster"];
                                 Today.Add(new AnimeToday
                                 {
                                     title = (string)q["title"],

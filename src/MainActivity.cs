@@ -79,8 +79,7 @@ namespace CysaVel
 				Android.App.FragmentTransaction fragmentTx1 = this.FragmentManager.BeginTransaction();
 				AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
 
-				string AnimeJson = await api.LoadAnimeData(anime_id);
-				animeInfoFragment.AnimeJson = AnimeJson;
+				animeInfoFragment.AnimeJson = await api.LoadAnimeData(anime_id);
 				animeInfoFragment.anime_id = anime_id;
 				fragmentTx1.Add(Resource.Id.frameLayout, animeInfoFragment);
 				fragmentTx1.CommitAllowingStateLoss();

@@ -122,7 +122,7 @@ namespace CysaVel
 					var jTokens = js.Children().ToList();
 					foreach (JProperty token in jTokens)
 					{
-						JTokenReader reader = (JTokenReader)token.CreateReader();
+						token.CreateReader();
 
 						switch (token.Name)
 						{
@@ -147,7 +147,7 @@ namespace CysaVel
 			#region Services
 			if (_settings.GetString("registred_token", "") != "")
 			{
-				string male = await api.GetAsync_NoSplash(api.GetApiDomain() + "/update_android_token/" + _settings.GetString("registred_token", "") + "/" + FirebaseInstanceId.Instance.Token);
+				await api.GetAsync_NoSplash(api.GetApiDomain() + "/update_android_token/" + _settings.GetString("registred_token", "") + "/" + FirebaseInstanceId.Instance.Token);
 			}
 			#endregion
 

@@ -440,7 +440,7 @@ namespace CysaVel.Fragments
 
                 foreach (JProperty mainItemInJson in mainObjectsFromJson)
                 {
-                    JsonReader jr = mainItemInJson.CreateReader();
+                    mainItemInJson.CreateReader();
 
                     switch (mainItemInJson.Name)
                     {
@@ -457,7 +457,6 @@ namespace CysaVel.Fragments
 
                                 string episodeId = (string)jo["episode_id"];
                                 string episodeTitle = (string)jo["episode_title"];
-                                string sk = (string)jo["screenshot"];
                                 string video480 = (string)jo["video480"];
                                 string video720 = (string)jo["video720"];
                                 string video1080 = (string)jo["video1080"];
@@ -472,7 +471,7 @@ namespace CysaVel.Fragments
                                 {
                                     episodeId = episodeId,
                                     episodeTitle = episodeTitle,
-                                    screenshot = sk,
+                                    screenshot = screenshot,
                                     video480 = video480,
                                     video720 = video720,
                                     video1080 = video1080,

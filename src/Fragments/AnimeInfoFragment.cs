@@ -424,7 +424,6 @@ namespace CysaVel.Fragments
                 if (dt.Split(".").Count() > 1)
                 {
                         TextTimer.Text = dt.Replace(".", " " + api.Day_sklon(dt.Split(".")[0]) + " ");
-;
                 }
                 else
                 {
@@ -458,8 +457,7 @@ namespace CysaVel.Fragments
             AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
 
             fragmentTx.AddToBackStack("rasp_" + Anime[position].id);
-            string AnimeJson = await api.LoadAnimeData(Anime[position].id);
-            animeInfoFragment.AnimeJson = AnimeJson;
+            animeInfoFragment.AnimeJson = await api.LoadAnimeData(Anime[position].id);
             animeInfoFragment.anime_id = Anime[position].id;
             animeInfoFragment.anime_title = Anime[position].title;
 

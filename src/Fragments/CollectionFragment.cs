@@ -370,8 +370,7 @@ namespace CysaVel.Fragments
                 YandexMetrica.ReportEvent(_AnimesLoader.Anime[e.Position].title);
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
                 AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
-                string AnimeJson = await api.LoadAnimeData(_AnimesLoader.Anime[e.Position].id);
-                animeInfoFragment.AnimeJson = AnimeJson;
+                animeInfoFragment.AnimeJson = await api.LoadAnimeData(_AnimesLoader.Anime[e.Position].id);
                 animeInfoFragment.anime_id = _AnimesLoader.Anime[e.Position].id;
                 animeInfoFragment.anime_title = _AnimesLoader.Anime[e.Position].title;
                 fragmentTx.AddToBackStack("popular_" + _AnimesLoader.Anime[e.Position].id);

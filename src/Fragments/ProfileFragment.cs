@@ -48,8 +48,8 @@ namespace CysaVel.Fragments
             btn_back = view.FindViewById<MaterialButton>(Resource.Id.btn_back);
 
             _btn_vk.Click += _btn_vk_Click;
-            _btn_telega.Click += _btn_telega_Click; ;
-            _btn_telega_bot.Click += _btn_telega_bot_Click; ;
+            _btn_telega.Click += _btn_telega_Click;
+            _btn_telega_bot.Click += _btn_telega_bot_Click;
             _btn_site_link.Click += _btn_site_link_Click;
             _profile_btn1.Click += _profile_btn1_Click;
             _btn_logout.Click += _btn_logout_Click;

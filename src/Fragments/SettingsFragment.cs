@@ -101,7 +101,7 @@ namespace CysaVel.Fragments
             _quality_frame.Click += _quality_frame_Click;
             _app_version.Text = Android.App.Application.Context.ApplicationContext.PackageManager
                             .GetPackageInfo(Android.App.Application.Context.ApplicationContext.PackageName, 0)
-                            .VersionName; ;
+                            .VersionName;
             btn_back.Click += Btn_back_Click;
             MainActivity.no_internet_layout.Visibility = ViewStates.Gone;
             return view;

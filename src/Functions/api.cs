@@ -126,25 +126,25 @@ namespace CysaVel.Functions
 			}
 			else if (Int32.Parse(days) % 100 / 10 == 1)
 				day_sk_anime = "дней";
-			else if (days.ToString().EndsWith("0"))
+			else if (days.EndsWith("0"))
 				day_sk_anime = "дней";
-			else if (days.ToString().EndsWith("1"))
+			else if (days.EndsWith("1"))
 				day_sk_anime = "день";
-			else if (days.ToString().EndsWith("2"))
+			else if (days.EndsWith("2"))
 				day_sk_anime = "дня";
-			else if (days.ToString().EndsWith("3"))
+			else if (days.EndsWith("3"))
 				day_sk_anime = "дня";
-			else if (days.ToString().EndsWith("4"))
+			else if (days.EndsWith("4"))
 				day_sk_anime = "дня";
-			else if (days.ToString().EndsWith("5"))
+			else if (days.EndsWith("5"))
 				day_sk_anime = "дней";
-			else if (days.ToString().EndsWith("6"))
+			else if (days.EndsWith("6"))
 				day_sk_anime = "дней";
-			else if (days.ToString().EndsWith("7"))
+			else if (days.EndsWith("7"))
 				day_sk_anime = "дней";
-			else if (days.ToString().EndsWith("8"))
+			else if (days.EndsWith("8"))
 				day_sk_anime = "дней";
-			else if (days.ToString().EndsWith("9"))
+			else if (days.EndsWith("9"))
 				day_sk_anime = "дней";
 
 			return day_sk_anime;
