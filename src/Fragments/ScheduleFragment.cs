@@ -436,9 +436,9 @@ namespace CysaVel.Fragments
 
                 JObject jsonObject = JObject.Parse(jsonString);
 
-                List<JToken> la = jsonObject.Children().ToList();
+                List<JToken> properties = jsonObject.Children().ToList();
 
-                foreach (JProperty property in la)
+                foreach (JProperty property in properties)
                 {
                     property.CreateReader();
 

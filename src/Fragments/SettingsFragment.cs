@@ -251,9 +251,9 @@ namespace CysaVel.Fragments
         private void updatequality(string quality)
         {
             this.quality = quality;
-            ISharedPreferencesEditor e = _settings.Edit();
-            e.PutString("user_quality", quality);
-            e.Apply();
+            ISharedPreferencesEditor setedit = _settings.Edit();
+            setedit.PutString("user_quality", quality);
+            setedit.Apply();
             _user_quality.Text = $"{quality}p";
             switch (quality)
             {
@@ -298,9 +298,9 @@ namespace CysaVel.Fragments
         {
             string selectedQuality = e.Item.ToString();
 
-            ISharedPreferencesEditor e2 = _settings.Edit();
-            e2.PutString("user_quality", selectedQuality);
-            e2.Apply();
+            ISharedPreferencesEditor setedit = _settings.Edit();
+            setedit.PutString("user_quality", selectedQuality);
+            setedit.Apply();
 
             _user_quality.Text = $"{selectedQuality}p";
             System.Console.WriteLine($"Selected: {selectedQuality}");
