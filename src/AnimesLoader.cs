@@ -44,7 +44,7 @@ namespace CysaVel
         {
             IsBusy = true;
 
-            string jsonString = await api.GetAsync(api.GetApiDomain() + "/catalog?page=" + page.ToString() + "&type=" + category + "&year=" + year + "&genre=" + genre + "&token=" + token + "&query=" + query);
+            string jsonString = await api.GetAsync(api.GetApiDomain() + "/catalog?page=" + page.ToString() + "&type=" + category + "&year=" + year + "&genre=" + genre + "&token=" + token + "&query=" + WebUtility.UrlEncode(query));
 
             try
             {

@@ -446,7 +446,6 @@ namespace CysaVel
                 try
                 {
                     var setedit = _settings.Edit();
-                    _cache.RemoveFromCache("Dashboard");
                     if (_settings.GetString("registred_token", "") != "")
                     {
                         jsonString = await api.GetAsync(api.GetApiDomain() + "/dashboard/" + _settings.GetString("registred_token", ""));
@@ -458,6 +457,7 @@ namespace CysaVel
                     if (jsonString != "")
                     {
                         setedit.Apply();
+                        _cache.RemoveFromCache("Dashboard");
                         _cache.SaveToCache(jsonString, "Dashboard");
                     }
                     

@@ -44,8 +44,8 @@ namespace CysaVel
 
         public void OnBitmapLoaded(Bitmap bitmap, Picasso.LoadedFrom loadedFrom)
         {
-            var width = _target.Width;
-            var height = _target.Height;
+            var width = _target.Width > 0 ? _target.Width : bitmap.Width;
+            var height = _target.Height > 0 ? _target.Height : bitmap.Height;
 
             _target.SetImageBitmap(bitmap);
 

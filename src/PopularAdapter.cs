@@ -4,6 +4,7 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
+using AndroidX.Core.View;
 using Java.IO;
 using Square.Picasso;
 using Xamarin.Essentials;
@@ -26,6 +27,7 @@ namespace CysaVel
             VH.anime_horisontal_imgThumbnail.SetPadding(8, 2, 8, 2);
 
             VH.anime_horisontal_DisplayName.Text = animeItem.title;
+            ViewCompat.SetTransitionName(VH.anime_horisontal_imgThumbnail, animeItem.title);
             VH.anime_horisontal_Categories.Text = animeItem.cats;
             VH.anime_horisontal_Description.Text = animeItem.description;
             VH.rating.Text = animeItem.rating;

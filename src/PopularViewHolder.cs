@@ -36,8 +36,6 @@ namespace CysaVel
             episode_text = itemView.FindViewById<TextView>(Resource.Id.vertical_episodes);
 
             itemView.Click += (sender, e) => listener(base.LayoutPosition);
-
-            ViewCompat.SetTransitionName(anime_horisontal_imgThumbnail, anime_horisontal_DisplayName.Text);
         }
     }
 }

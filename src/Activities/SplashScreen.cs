@@ -33,17 +33,17 @@ namespace CysaVel
 		string jsonString = "";
 		private string _profile_response;
 
-		public override void OnCreate(Bundle savedInstanceState, PersistableBundle persistentState)
+		protected override void OnCreate(Bundle savedInstanceState)
 		{
-			base.OnCreate(savedInstanceState, persistentState);
+			base.OnCreate(savedInstanceState);
 			Window.SetStatusBarColor(Resources.GetColor(Resource.Color.github_greenz));
 		}
 
 		protected override void OnResume()
 		{
 			base.OnResume();
-			SetContentView(Resource.Layout.splash_screen);
 			SetTheme(Resource.Style.AppTheme_NoActionBar_Fullscreen);
+			SetContentView(Resource.Layout.splash_screen);
 			Task mywork = new Task(() => {
 				Startup();
 			});
@@ -59,7 +59,6 @@ namespace CysaVel
 			{
 				if (api.IsOnline())
 				{
-					_cache.RemoveFromCache("Dashboard");
 					if (_settings.GetString("registred_token", "") != "")
 					{
 						jsonString = await api.GetAsync(api.GetApiDomain() + "/dashboard/" + _settings.GetString("registred_token", ""));
@@ -71,6 +70,7 @@ namespace CysaVel
 					if (jsonString != "")
 					{
 						setedit.Apply();
+						_cache.RemoveFromCache("Dashboard");
 						_cache.SaveToCache(jsonString, "Dashboard");
 					}
 				}
@@ -82,10 +82,10 @@ namespace CysaVel
 			{
 				if (_settings.GetString("schedule_last_update", "") != dateTime.ToString("dd-MM-yyyy") & _cache.CheckCacheExists("Schedule") & api.IsOnline())
 				{
-					_cache.RemoveFromCache("Schedule");
 					jsonString = await api.GetAsync_NoSplash(api.GetApiDomain() + "/schedule");
 					if (jsonString != "")
 					{
+						_cache.RemoveFromCache("Schedule");
 						setedit.PutString("schedule_last_update", dateTime.ToString("dd-MM-yyyy"));
 						setedit.Apply();
 						_cache.SaveToCache(jsonString, "Schedule");
@@ -140,6 +140,7 @@ namespace CysaVel
 				else if (_settings.GetString("registred_token", "") != "" & !api.IsOnline())
 				{
 					setedit.PutString("user_status", "user");
+					setedit.Apply();
 				}
 			}
 			catch (Exception ex) { }

@@ -130,6 +130,7 @@ namespace CysaVel.Fragments
             token = _settings.GetString("registred_token", "");
 
             player = new SimpleExoPlayer.Builder(_context).Build();
+            player.AddListener(new PlayerListener(player));
 
             _gridView = view.FindViewById<GridView>(Resource.Id.episodes_gridview);
             _gridView.ItemClick += gridViewItemClick;
@@ -772,8 +773,6 @@ namespace CysaVel.Fragments
             playerView = view.FindViewById<PlayerView>(Resource.Id.player);
             playerView.Player = player;
 
-            player.AddListener(new PlayerListener(player));
-
             VideoUrl = video;
             player.SetMediaItem(MediaItem.FromUri(VideoUrl));
             player.Prepare();
@@ -788,7 +787,7 @@ namespace CysaVel.Fragments
 
             IsNextEpisodeToStart = false;
 
-            YandexMetrica.ReportEvent(_player_anime_title.Text + ": " + _player_episode_title.Text + qualitySuffix);
+            YandexMetrica.ReportEvent(_player_anime_title.Text + ": " + _player_episode_title.Text);
 
             IsPlaying = true;
             Activity.Window.AddFlags(WindowManagerFlags.KeepScreenOn);

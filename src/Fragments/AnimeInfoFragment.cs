@@ -148,6 +148,13 @@ namespace CysaVel.Fragments
             return view;
         }
 
+        public override void OnDestroyView()
+        {
+            base.OnDestroyView();
+            timer.Elapsed -= Timer_Elapsed;
+            timer.Stop();
+        }
+
         void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
             if (!istimerstop)

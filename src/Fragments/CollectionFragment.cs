@@ -368,12 +368,13 @@ namespace CysaVel.Fragments
             if (api.IsOnline())
             {
                 YandexMetrica.ReportEvent(_AnimesLoader.Anime[e.Position].title);
+                AnimePopular anime = _AnimesLoader.Anime[e.Position];
                 FragmentTransaction fragmentTx = FragmentManager.BeginTransaction();
                 AnimeInfoFragment animeInfoFragment = new AnimeInfoFragment();
-                animeInfoFragment.AnimeJson = await api.LoadAnimeData(_AnimesLoader.Anime[e.Position].id);
-                animeInfoFragment.anime_id = _AnimesLoader.Anime[e.Position].id;
-                animeInfoFragment.anime_title = _AnimesLoader.Anime[e.Position].title;
-                fragmentTx.AddToBackStack("popular_" + _AnimesLoader.Anime[e.Position].id);
+                animeInfoFragment.AnimeJson = await api.LoadAnimeData(anime.id);
+                animeInfoFragment.anime_id = anime.id;
+                animeInfoFragment.anime_title = anime.title;
+                fragmentTx.AddToBackStack("popular_" + anime.id);
                 fragmentTx.Add(Resource.Id.frameLayout, animeInfoFragment);
                 fragmentTx.CommitAllowingStateLoss();
             }

@@ -433,6 +433,13 @@ namespace CysaVel.Fragments
                 Day5.Clear();
                 Day6.Clear();
                 Day7.Clear();
+                _day1Adapter.NotifyDataSetChanged();
+                _day2Adapter.NotifyDataSetChanged();
+                _day3Adapter.NotifyDataSetChanged();
+                _day4Adapter.NotifyDataSetChanged();
+                _day5Adapter.NotifyDataSetChanged();
+                _day6Adapter.NotifyDataSetChanged();
+                _day7Adapter.NotifyDataSetChanged();
 
                 JObject jsonObject = JObject.Parse(jsonString);
 

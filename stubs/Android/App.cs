@@ -64,7 +64,6 @@ namespace Android.App
         public FragmentManager FragmentManager => fragmentManager ??= new FragmentManager(this);
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
-        public virtual void OnCreate(Bundle savedInstanceState, PersistableBundle persistentState) => OnCreate(savedInstanceState);
         protected virtual void OnResume() { }
         protected virtual void OnSaveInstanceState(Bundle outState) { }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
@@ -133,6 +132,7 @@ namespace Android.App
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
         public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
+        public virtual void OnDestroyView() { }
 
         public void StartActivity(Intent intent) => (activity ?? throw new Java.Lang.IllegalStateException("Fragment " + GetType().Name + " not attached to Activity")).StartActivity(intent);
     }
@@ -259,6 +259,7 @@ namespace Android.App
         {
             added.Remove(f);
             f.added = false;
+            if (f.view != null) f.OnDestroyView();
             f.view?.Parent?.RemoveView(f.view);
             f.view = null;
             if (!kept) { f.activity = null; f.manager = null; }

@@ -294,8 +294,6 @@ namespace Android.OS
         public string GetString(string key) => values.TryGetValue(key, out var v) ? v : null;
     }
 
-    public class PersistableBundle : Java.Lang.Object { }
-
     public enum BuildVersionCodes { O = 26, Tiramisu = 33 }
 
     public static class Build

@@ -118,9 +118,17 @@ namespace CysaVel.Tests
             Assert.Equal("Подробнее", Text("open_description"));
             Assert.Equal(8, Phone.Find<TextView>("_Description").MaxLines);
 
+            var countdown = Phone.Find<TextView>("TextTimer");
             Phone.Item("_recyclerView1", 0);
             Assert.DoesNotContain("Клинок северного ветра /", Text("_RusTitle"));
+            Phone.Do(() => countdown.Text = "");
+            Phone.Wait(700);
+            Assert.Equal("", countdown.Text);
             Phone.Back();
+            countdown = Phone.Find<TextView>("TextTimer");
+            Phone.Do(() => countdown.Text = "");
+            Phone.Wait(700);
+            Assert.NotEqual("", countdown.Text);
             Phone.Tap("btn_play");
             Assert.Equal(7, Count("episodes_gridview"));
         }
@@ -309,6 +317,9 @@ namespace CysaVel.Tests
             SpinWait.SpinUntil(() => File.Exists(poster) && new FileInfo(poster).Length > 0, 5000);
 
             Assert.False(new Functions.FileCache().SaveImageToCache(App.Domain.Replace("/android", "")));
+            var unmeasured = Path.Combine(Data, "cache", "unmeasured.png");
+            Phone.Do(() => Square.Picasso.Picasso.Get().Load(App.Domain.Replace("/android", "/posters/a1.png")).Into(new PicassoTarget(new ImageView(Phone.Top), "unmeasured.png", "poster")));
+            Assert.True(SpinWait.SpinUntil(() => File.Exists(unmeasured) && new FileInfo(unmeasured).Length > 0, 5000));
 
             Phone.Tap("nav_profile");
             Assert.Equal("bitmap " + card.Width + "x" + card.Height, Phone.Find<ImageView>("anime_horizontal_imageView").Shows.ToString());

@@ -58,8 +58,13 @@ namespace CysaVel.Tests
             Phone.Tap("quality_frame");
             Phone.Tap("btn1080");
 
-            Play("клинок северного");
+            var log = new StringWriter();
+            var stderr = Console.Error;
+            Console.SetError(log);
+            try { Play("клинок северного"); }
+            finally { Console.SetError(stderr); }
             Assert.Equal("1 серия FHD", Text("player_episode_title"));
+            Assert.Contains(": 1 серия FHD" + Environment.NewLine, log.ToString());
             Assert.EndsWith("/1080.mp4", Player.Item.Uri);
             Play("астроном");
             Assert.Equal("1 серия HD", Text("player_episode_title"));
@@ -124,8 +129,16 @@ namespace CysaVel.Tests
             Phone.Tap("ClearFilterBtn");
             Assert.Equal("", Text("edit_search_anime"));
             Assert.Equal(12, Count("gv_allanime"));
+            Phone.Type("edit_search_anime", "ветра & ova");
+            Assert.True(Visible("NoSearchResult"));
             Phone.Type("edit_search_anime", "нет такого");
             Assert.True(Visible("NoSearchResult"));
+
+            Phone.Type("edit_search_anime", "клинок");
+            var grid = Phone.Find<GridView>("gv_allanime");
+            var search = Phone.Find<EditText>("edit_search_anime");
+            Phone.Do(() => { grid.PerformItemClick(0); search.Text = "нет такого"; });
+            Assert.StartsWith("Клинок", Text("_RusTitle"));
 
             Phone.Tap("nav_home");
             SignIn(NewLogin());
@@ -145,6 +158,15 @@ namespace CysaVel.Tests
 
             Assert.Contains("toast: Успешная авторизация", SignIn(login, "right"));
             Assert.Equal("Спонсор", Text("auth_text"));
+            Phone.Dispose();
+            Offline();
+            Phone = NewPhone();
+            Launch();
+            Assert.Equal("user", Phone.Preferences.GetString("user_status", ""));
+            Phone.Dispose();
+            Online();
+            Phone = NewPhone();
+            Launch();
             Phone.Tap("btn_logout");
             Assert.Contains("toast: Данные для входа неверны!", SignIn(login, "wrong"));
 
@@ -208,6 +230,29 @@ namespace CysaVel.Tests
             Assert.False(Visible("no_internet_layout"));
             Assert.True(Count("AnimeRecycler") > 0);
             Assert.Equal("item", Phone.Find<ImageView>("anime_horizontal_imageView").Shows.ToString());
+        }
+
+        [Fact]
+        public void A_refresh_or_start_that_fetches_nothing_keeps_and_shows_what_is_cached()
+        {
+            Launch();
+            var titles = Count("AnimeRecycler");
+            Environment.SetEnvironmentVariable("API_DOMAIN", App.Domain + "/android");
+            Phone.Refresh("swipeRefreshLayout");
+            Assert.Equal(titles, Count("AnimeRecycler"));
+
+            Phone.Tap("nav_schedule");
+            var schedule = Path.Combine(Data, "cache", "Schedule.json");
+            File.WriteAllText(schedule, "{\"information\":[{\"today\":\"1\"}]}");
+            Phone.Refresh("swiperefresh");
+            Assert.Equal(0, Count("day1_Recycler"));
+
+            Phone.Preferences.Edit().PutString("schedule_last_update", "01-01-2000").Apply();
+            Phone.Dispose();
+            Phone = NewPhone();
+            Launch();
+            Assert.Equal(titles, Count("AnimeRecycler"));
+            Assert.True(File.Exists(schedule));
         }
 
         [Fact]
