@@ -32,7 +32,7 @@ while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 
 string Run(string[] w, string text)
 {
-    var pairs = w.Skip(1).Where(a => a.Contains('=') && !a.Contains("://")).Select(a => a.Split('=', 2)).ToDictionary(p => p[0], p => p[1]);
+    var pairs = w.Skip(1).Where(a => a.Contains('=') && !a.Contains("://")).Select(a => a.Split('=', 2)).GroupBy(p => p[0]).ToDictionary(g => g.Key, g => g.Last()[1]);
     return w[0] switch
     {
         "launch" => phone.Launch(w.Skip(1).FirstOrDefault(a => a.Contains("://")), pairs),
